@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CinematicMenu : MonoBehaviour {
+
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class delete : MonoBehaviour 
+{
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
