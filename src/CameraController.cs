@@ -393,7 +393,7 @@ public class CameraController : MonoBehaviour
 
 			if (materialType)
 			{
-				if (materialType.CurrentMaterial() == MaterialType.eMaterialType.Default ||
+				if (materialType.CurrentMaterial() == MaterialType.eMaterialType.Dirt ||
 				    materialType.CurrentMaterial() == MaterialType.eMaterialType.Wood ||
 				    materialType.CurrentMaterial() == MaterialType.eMaterialType.Rock ||
 				    materialType.CurrentMaterial() == MaterialType.eMaterialType.Leaves)
@@ -438,7 +438,7 @@ public class CameraController : MonoBehaviour
 					} else {
 						environmentAnimSound.FootstepsRunRRock();
 					}
-				} else if (materialType.CurrentMaterial() == MaterialType.eMaterialType.Default) {
+				} else if (materialType.CurrentMaterial() == MaterialType.eMaterialType.Dirt) {
 					if (currentFoot == 0) {
 						environmentAnimSound.FootstepsRun();
 					} else {
@@ -472,7 +472,7 @@ public class CameraController : MonoBehaviour
 					} else {
 						environmentAnimSound.FootstepsRRock();
 					}
-                } else if (materialType.CurrentMaterial() == MaterialType.eMaterialType.Default) {
+                } else if (materialType.CurrentMaterial() == MaterialType.eMaterialType.Dirt) {
                     if (currentFoot == 0) {
                         environmentAnimSound.Footsteps();
                     } else {

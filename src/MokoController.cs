@@ -893,7 +893,7 @@ public class MokoController : MonoBehaviour
 			else
 				eyesIndex = originalEyes;
 			
-			if((ThreatTracker.instance.threat >= ThreatTracker.instance.currentThreatThreshold-currentThreatThreshholdMod) && !ThreatTracker.instance.inNoThreat && ThreatTracker.instance.alertLevel == ThreatTracker.alertLevelOptions.Default)
+			if((ThreatTracker.instance.threat >= ThreatTracker.instance.currentThreatThreshold-currentThreatThreshholdMod) && !ThreatTracker.instance.inNoThreat && ThreatTracker.instance.alertLevel == ThreatTracker.alertLevelOptions.Idle)
 			{
 				eyesIndex = 9;
 				if(largeAmountPlayerSound)
@@ -904,7 +904,7 @@ public class MokoController : MonoBehaviour
 				}
 			}
 			
-			if((ThreatTracker.instance.threat >= ThreatTracker.instance.currentThreatThreshold-currentThreatThreshholdMod)  && ThreatTracker.instance.alertLevel == ThreatTracker.alertLevelOptions.Default)
+			if((ThreatTracker.instance.threat >= ThreatTracker.instance.currentThreatThreshold-currentThreatThreshholdMod)  && ThreatTracker.instance.alertLevel == ThreatTracker.alertLevelOptions.Idle)
 			{
 				eyesIndex = originalEyes;
 				smallAmountPlayerSound = true;

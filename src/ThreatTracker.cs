@@ -103,8 +103,8 @@ public class ThreatTracker : OPSSourceTracker {
                     if (tmp.creator != gameObject)
                     {
                         rng = Vector3.Distance(transform.position, tmp.transform.position);
-                        rangeMin = tmp.GetRangeMin();
-                        range = tmp.GetRangeMax();
+                        rangeMin = tmp.GetRangeMin(false);
+                        range = tmp.GetRangeMax(false);
 
                         // Linear falloff: with min 2, max 10 and distance 6, this gives 10 * (1 -
                         // 4/8) = 5, and distance equal to min gives the full range.
