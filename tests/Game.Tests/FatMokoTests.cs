@@ -1,0 +1,141 @@
+using UnityEngine;
+using Xunit;
+
+// The fat moko as its scene holds it: a heavy interactable body on layer 13 with its clips, voice and
+// rolling sources, the Zzz it sleeps under and the eyes child.
+static class FatMokoScene
+{
+	public static GameObject Build(Vector3 position)
+	{
+		GameObject zzz = new GameObject("Zzz");
+		Engine.MakePrefab(zzz);
+		zzz.AddComponent<ParticleSystem>();
+
+		GameObject fat = new GameObject("FatMoko");
+		fat.layer = 13;
+		fat.transform.position = position;
+		fat.AddComponent<SphereCollider>().radius = 1f;
+		fat.AddComponent<Rigidbody>().mass = 100f;
+		Animation anim = fat.AddComponent<Animation>();
+		string[] clips = { "idle", "breathing", "breathingAngry", "startled", "roll", "struggleUp" };
+		foreach (string clip in clips)
+		{
+			bool loop = clip != "startled" && clip != "struggleUp";
+			anim.AddClip(new AnimationClip { name = clip, length = 1f, wrapMode = loop ? WrapMode.Loop : WrapMode.Once }, clip);
+		}
+		fat.AddComponent<AudioSource>();
+		fat.AddComponent<AudioSource>();
+		fat.AddComponent<FatMokoController>().Zzzzzz = zzz;
+		FatMokoAnimSound voice = fat.AddComponent<FatMokoAnimSound>();
+		voice.idleSounds = new string[] { "sfx_FatMoko_Idle_01", "sfx_FatMoko_Idle_02" };
+		voice.angrySounds = new string[] { "sfx_FatMoko_Angry_01", "sfx_FatMoko_Angry_02" };
+		voice.talkSounds = new string[] { "sfx_FatMoko_Talk_01", "sfx_FatMoko_Talk_02", "sfx_FatMoko_Talk_03" };
+
+		GameObject eyes = new GameObject("Eyes");
+		eyes.transform.parent = fat.transform;
+		eyes.transform.localPosition = Vector3.zero;
+		eyes.AddComponent<MeshRenderer>().materials = new Material[] { new Material { name = "FatBody" }, new Material { name = "FatEyes" } };
+		eyes.AddComponent<AnimateTexture>();
+		return fat;
+	}
+
+	// A pressure plate whose object is the plate itself, with its sinking animation
+	public static ActivatableObject Plate(Vector3 position)
+	{
+		GameObject plate = new GameObject("Plate");
+		plate.transform.position = position;
+		BoxCollider box = plate.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(2, 2, 2);
+		plate.AddComponent<Animation>().AddClip(new AnimationClip { name = "PlateDown", length = 1f }, "PlateDown");
+		ActivatableObject activatable = plate.AddComponent<ActivatableObject>();
+		plate.AddComponent<PressurePlateCollide>();
+		return activatable;
+	}
+
+	public static void Hold(bool interact, float forward)
+	{
+		Input.SetButton("Interact", interact);
+		Input.SetAxis("Vertical", forward);
+	}
+}
+
+// D1: holding Interact on the fat moko rolls it; letting go ends the roll.
+public class FatMokoPushTests
+{
+	[Fact]
+	public void HoldingInteractRollsTheFatMokoAndLettingGoEndsTheRoll()
+	{
+		GameObject player = Scenes.BuildLevel("Level");
+		player.GetComponent<PlayerController>().fatMokoPushForce = 1000f;
+		GameObject fat = FatMokoScene.Build(new Vector3(0, 1, 3));
+		FatMokoAnimSound voice = fat.GetComponent<FatMokoAnimSound>();
+		MokoManager mokos = player.GetComponent<MokoManager>();
+		CameraController cam = Camera.main.GetComponent<CameraController>();
+		Engine.Run(0.5f);
+		MokoController held = GameObject.Find("Moko").GetComponent<MokoController>();
+		mokos.TryPickUpMoko(held);
+		Engine.Run(0.2f);
+		Assert.Equal(held.gameObject, mokos.mokoToThrow);
+
+		FatMokoScene.Hold(true, 1f);
+		Engine.Run(0.17f);
+		Assert.True(fat.rigidbody.velocity.z > 0.2f);
+		Assert.True(fat.animation.IsPlaying("startled"));
+		Assert.True(cam.softLock);
+		Assert.True(voice.blinkNow);
+		Assert.True(voice.audioArray[0].isPlaying);
+		Assert.Equal("sfx_FatMoko_Rolling_Loop", voice.audioArray[1].clip.name);
+		Assert.True(voice.audioArray[1].isPlaying);
+		Assert.Null(mokos.mokoToThrow);
+		Assert.Null(held.transform.parent);
+		Assert.Equal(MokoController.eStateOptions.Following, held.state);
+
+		FatMokoScene.Hold(false, 0f);
+		Engine.Run(0.5f);
+		Assert.False(cam.softLock);
+		Assert.False(voice.blinkNow);
+		Assert.False(voice.audioArray[1].isPlaying);
+		Assert.True(fat.animation.IsPlaying("idle"));
+		Assert.False(voice.animateTexture.isAnimating);
+		Assert.Equal(0f, voice.animateTexture.textureOffset.x, 3);
+	}
+}
+
+// D2: the fat moko rolled onto a plate settles on its centre, turns angry and frozen, and the plate's
+// object activates.
+public class FatMokoPlateTests
+{
+	[Fact]
+	public void FatMokoRolledOntoAPlateSettlesAngryAndActivatesIt()
+	{
+		GameObject player = Scenes.BuildLevel("Level");
+		player.GetComponent<PlayerController>().fatMokoPushForce = 1000f;
+		GameObject fat = FatMokoScene.Build(new Vector3(4, 1, 3));
+		player.transform.position = new Vector3(4, 1, 0);
+		ActivatableObject plate = FatMokoScene.Plate(new Vector3(4, 1, 5.5f));
+		FatMokoAnimSound voice = fat.GetComponent<FatMokoAnimSound>();
+		Engine.Run(0.5f);
+
+		FatMokoScene.Hold(true, 1f);
+		Engine.Run(0.17f);
+		FatMokoScene.Hold(false, 0f);
+		Engine.Run(0.7f);
+		Assert.True(plate.isActivated());
+		Assert.True(plate.animation.IsPlaying("PlateDown"));
+		Assert.False(voice.activating);
+
+		Engine.Run(2f);
+		Assert.True(voice.activating);
+		Assert.True(voice.fatMokoFreezeOnActivate);
+		Assert.True(fat.rigidbody.isKinematic);
+		Assert.True(Vector3.Distance(fat.transform.position, plate.transform.position) < 0.2f);
+		Assert.True(fat.animation.IsPlaying("breathingAngry"));
+		Assert.StartsWith("sfx_FatMoko_Angry_", voice.audioArray[0].clip.name);
+		Assert.True(voice.blinkGrumpyNow);
+		Assert.Equal(0f, voice.animateTexture.textureOffset.y, 3);
+		Vector3 toPlayer = Camera.main.transform.position - fat.transform.position;
+		toPlayer.y = 0;
+		Assert.True(Vector3.Angle(fat.transform.forward, toPlayer) < 10f);
+	}
+}
