@@ -100,6 +100,45 @@ public class FatMokoPushTests
 		Assert.False(voice.animateTexture.isAnimating);
 		Assert.Equal(0f, voice.animateTexture.textureOffset.x, 3);
 	}
+
+	[Fact]
+	public void PushBlinksAddsForceOnlyWhileSlowAndEndsOutOfReach()
+	{
+		GameObject player = Scenes.BuildLevel("Level");
+		player.GetComponent<PlayerController>().fatMokoPushForce = 1000f;
+		GameObject fat = FatMokoScene.Build(new Vector3(0, 1, 3));
+		FatMokoAnimSound voice = fat.GetComponent<FatMokoAnimSound>();
+		CameraController cam = Camera.main.GetComponent<CameraController>();
+		Engine.Run(0.5f);
+
+		// Held without a direction: no force, but the eyes keep opening and closing
+		FatMokoScene.Hold(true, 0f);
+		bool opened = false, closedAgain = false;
+		for (int i = 0; i < 30; i++)
+		{
+			Engine.Step(1f / 30f);
+			float x = voice.animateTexture.textureOffset.x;
+			opened |= x > 0.79f;
+			closedAgain |= opened && x < 0.01f;
+		}
+		Assert.True(opened && closedAgain);
+		Assert.Equal(Vector3.zero, fat.rigidbody.velocity);
+		Assert.True(cam.softLock);
+
+		// Already rolling fast: the push adds nothing
+		fat.rigidbody.velocity = new Vector3(0, 0, 2.5f);
+		FatMokoScene.Hold(true, 1f);
+		Engine.Run(0.1f);
+		Assert.Equal(2.5f, fat.rigidbody.velocity.z, 3);
+
+		// Rolled out of reach with Interact still held: the push ends
+		FatMokoScene.Hold(true, 0f);
+		Engine.Run(1.5f);
+		Assert.False(fat.GetComponent<FatMokoController>().fatMokoLookedAt);
+		Assert.False(cam.softLock);
+		Assert.False(voice.blinkNow);
+		Assert.False(voice.audioArray[1].isPlaying);
+	}
 }
 
 // D2: the fat moko rolled onto a plate settles on its centre, turns angry and frozen, and the plate's
@@ -137,5 +176,37 @@ public class FatMokoPlateTests
 		Vector3 toPlayer = Camera.main.transform.position - fat.transform.position;
 		toPlayer.y = 0;
 		Assert.True(Vector3.Angle(fat.transform.forward, toPlayer) < 10f);
+	}
+
+	[Fact]
+	public void FrozenFatMokoCannotBePushedAndKeepsThePlate()
+	{
+		GameObject player = Scenes.BuildLevel("Level");
+		player.GetComponent<PlayerController>().fatMokoPushForce = 1000f;
+		player.transform.position = new Vector3(4, 1, 0);
+		ActivatableObject plate = FatMokoScene.Plate(new Vector3(4, 1, 5.5f));
+		GameObject fat = FatMokoScene.Build(new Vector3(4, 1, 5.5f));
+		FatMokoAnimSound voice = fat.GetComponent<FatMokoAnimSound>();
+		CameraController cam = Camera.main.GetComponent<CameraController>();
+		Engine.Run(1f);
+		Assert.True(voice.fatMokoFreezeOnActivate);
+
+		FatMokoScene.Hold(false, 1f);
+		Engine.Run(0.3f);
+		FatMokoScene.Hold(true, 0f);
+		Engine.Run(0.3f);
+		Assert.True(fat.GetComponent<FatMokoController>().fatMokoLookedAt);
+		Assert.False(cam.softLock);
+		Assert.True(voice.blinkGrumpyNow);
+		Assert.False(voice.audioArray[1].isPlaying);
+
+		// The player steps onto the plate and off it again: the fat moko still holds it
+		FatMokoScene.Hold(false, 1f);
+		Engine.Run(0.3f);
+		FatMokoScene.Hold(false, -1f);
+		Engine.Run(0.8f);
+		FatMokoScene.Hold(false, 0f);
+		Assert.True(plate.isActivated());
+		Assert.True(Vector3.Distance(fat.transform.position, plate.transform.position) < 0.2f);
 	}
 }
