@@ -54,9 +54,7 @@ public class QuitScreen : BaseGUI
 				
 				GUILayout.BeginHorizontal();
 					GUILayout.FlexibleSpace();
-						// Unlike the options buttons, this one has no full-opacity check, so it
-						// responds whenever the screen is drawn.
-						if(GUILayout.Button("", pellaTraStyle)) 
+						if(GUILayout.Button("", pellaTraStyle) && opacity >= 0.999f) 
 						{
 							Pulse();
 							MainMenu.instance.audioArray[1].pitch = MainMenu.instance.tingPitch;

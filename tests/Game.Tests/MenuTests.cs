@@ -210,6 +210,21 @@ public class MenuFadeTests
 	}
 
 	[Fact]
+	public void QuitScreenButtonWaitsForFullOpacity()
+	{
+		MainMenu main = MenuScene.AtMenu();
+		MenuScene.Click("quitStyle");
+		Engine.Run(0.5f);
+		MenuScene.Click("pellaTraStyle");
+		Engine.Run(0.6f);
+		Assert.Equal(1f, QuitScreen.instance.opacity);
+		Assert.Equal(0f, main.opacity);
+		MenuScene.Go("pellaTraStyle");
+		Assert.Equal(1f, main.opacity);
+		Assert.Equal(0f, QuitScreen.instance.opacity);
+	}
+
+	[Fact]
 	public void HiddenScreensDrawNothing()
 	{
 		MenuScene.AtMenu();
@@ -493,18 +508,49 @@ public class MenuPadTests
 // A9: the mini menu shows while M is held, its buttons load levels 1 / 3 / 2 or quit, N hides it.
 public class MenuMiniTests
 {
-	[Fact]
-	public void HoldingMShowsTheButtonsAndPlayLoadsLevelOne()
+	static void Mini()
 	{
 		Engine.Reset("MiniMenu");
 		new GameObject("MiniMenu").AddComponent<MiniMenu>();
 		Engine.Step(MenuScene.Frame);
+	}
+
+	static void Key(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		Engine.Step(MenuScene.Frame);
+		Input.SetKey(key, false);
+		Engine.Step(MenuScene.Frame);
+	}
+
+	[Fact]
+	public void HoldingMShowsTheButtonsAndPlayLoadsLevelOne()
+	{
+		Mini();
+		Assert.True(Screen.lockCursor);
 		Assert.Empty(GUI.drawn);
 		Input.SetKey(KeyCode.M, true);
 		Engine.Step(MenuScene.Frame);
-		Assert.True(GUI.drawn.Count == 4);
+		Assert.Equal(4, GUI.drawn.Count);
 		Assert.False(Screen.lockCursor);
 		MenuScene.Click("Play");
 		Assert.Equal("1", Engine.levelRequested);
+	}
+
+	[Fact]
+	public void ButtonsLoadTheirLevelsOrQuitAndNHides()
+	{
+		Mini();
+		Key(KeyCode.M);
+		Assert.Equal(4, GUI.drawn.Count);
+		MenuScene.Click("Credits");
+		Assert.Equal("3", Engine.levelRequested);
+		MenuScene.Click("Options");
+		Assert.Equal("2", Engine.levelRequested);
+		Assert.False(Engine.quitRequested);
+		MenuScene.Click("Quit");
+		Assert.True(Engine.quitRequested);
+		Key(KeyCode.N);
+		Assert.Empty(GUI.drawn);
 	}
 }
