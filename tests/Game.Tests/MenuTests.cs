@@ -87,6 +87,15 @@ public class MenuMovieTests
 		AnimationState source = main.sourceAnim.animation["MainMenuSourceIn"];
 		Assert.InRange(source.time, 10f, 10.2f);
 	}
+
+	[Fact]
+	public void SourceStartsAtNineSecondsOnceTheMenuWasSeen()
+	{
+		MainMenu main = MenuScene.Build();
+		MainMenu.playedOnce = true;
+		Engine.Step(MenuScene.Frame);
+		Assert.InRange(main.sourceAnim.animation["MainMenuSourceIn"].time, 9f, 9.1f);
+	}
 }
 
 // A2: the main menu's buttons: ting, source animation, pulse, stats, and the screen they fade to.
@@ -350,7 +359,11 @@ public class MenuOptionsTests
 	[Fact]
 	public void VolumeSliderSetsSoundManagerVolume()
 	{
-		MainMenu main = MenuScene.AtMenu();
+		MainMenu main = MenuScene.Build();
+		// The slider starts from the volume already set
+		SoundManager.volume = 0.6f;
+		Engine.Run(6.5f);
+		Assert.Equal(0.6f, SoundManager.volume);
 		GUIFade.instance.ChangeScreen(main, OptionsMenu.instance);
 		Engine.Run(1.2f);
 		GUI.Slide("volumeSliderStyle", 0.3f);
