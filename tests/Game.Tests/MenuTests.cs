@@ -49,7 +49,7 @@ static class MenuScene
 		Engine.Step(Frame);
 	}
 
-	// Clicks a main menu button and lets the fade finish
+	// Clicks a button and lets the fade it starts finish
 	public static void Go(string style)
 	{
 		Click(style);
