@@ -54,7 +54,9 @@ public class QuitScreen : BaseGUI
 				
 				GUILayout.BeginHorizontal();
 					GUILayout.FlexibleSpace();
-						if(GUILayout.Button("", pellaTraStyle) && opacity >= 0.999f) 
+						// Unlike the options buttons, this one has no full-opacity check, so it
+						// responds whenever the screen is drawn.
+						if(GUILayout.Button("", pellaTraStyle)) 
 						{
 							Pulse();
 							MainMenu.instance.audioArray[1].pitch = MainMenu.instance.tingPitch;

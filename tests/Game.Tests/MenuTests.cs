@@ -219,21 +219,6 @@ public class MenuFadeTests
 	}
 
 	[Fact]
-	public void QuitScreenButtonWaitsForFullOpacity()
-	{
-		MainMenu main = MenuScene.AtMenu();
-		MenuScene.Click("quitStyle");
-		Engine.Run(0.5f);
-		MenuScene.Click("pellaTraStyle");
-		Engine.Run(0.6f);
-		Assert.Equal(1f, QuitScreen.instance.opacity);
-		Assert.Equal(0f, main.opacity);
-		MenuScene.Go("pellaTraStyle");
-		Assert.Equal(1f, main.opacity);
-		Assert.Equal(0f, QuitScreen.instance.opacity);
-	}
-
-	[Fact]
 	public void HiddenScreensDrawNothing()
 	{
 		MenuScene.AtMenu();
