@@ -391,7 +391,7 @@ public class PlayerController : MonoBehaviour
             }
             else
             {
-                // hitDir already carries maxHitForce from Incapacitate. hitForce then drops by
+                // hitDir is the unit direction from Incapacitate. hitForce starts at maxHitForce, drops by
                 // hitFriction each second and is floored at 0, so with 10 and 5 the knockback ends
                 // after 2 seconds.
                 moveDir = hitDir * hitForce;
@@ -567,7 +567,6 @@ public class PlayerController : MonoBehaviour
         hitForce=maxHitForce;
         // A zero direction stays zero after Normalize, which gives no knockback.
         hitDir.Normalize();
-        hitDir*=hitForce;
     }
 
 	public void initialize()
