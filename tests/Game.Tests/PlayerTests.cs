@@ -192,11 +192,19 @@ public class PlayerLandTests
 	[Fact]
 	public void EachSurfacePlaysItsLandingSound()
 	{
-		string[] expected = { "Dirt", "Leaves", "Wood", "Rock" };
+		// Ground without a MaterialType counts as dirt
+		string[] expected = { "Dirt", "Leaves", "Wood", "Rock", "Dirt" };
 		for (int i = 0; i < expected.Length; i++)
 		{
 			Rig.Level();
-			Rig.Ground((MaterialType.eMaterialType)i);
+			if (i < 4)
+			{
+				Rig.Ground((MaterialType.eMaterialType)i);
+			}
+			else
+			{
+				Object.Destroy(GameObject.Find("Ground").GetComponent<MaterialType>());
+			}
 			Rig.player.transform.position = new Vector3(0, 3, 0);
 			Engine.Run(1f);
 			Assert.StartsWith("sfx_Player_" + expected[i] + "Jump_Dn_", Rig.Clip(Rig.pc.audioArray[1]));
@@ -274,6 +282,21 @@ public class PlayerCameraTests
 	}
 
 	[Fact]
+	public void ARigWithoutFeetOrLandCurveTurnsTheCameraOff()
+	{
+		string log = "";
+		Application.LogCallback listen = (text, stack, type) => log += text + "\n";
+		Application.logMessageReceived += listen;
+		Rig.Level("L1", () => Rig.cam.feet = new GameObject[0]);
+		Assert.Contains("at least one foot object in order for footsteps to function! [Required]", log);
+		Assert.False(Rig.cam.enabled);
+		Rig.Level("L1", () => Rig.cam.jumpLandY = new AnimationCurve());
+		Application.logMessageReceived -= listen;
+		Assert.Contains("needs a jump land animation curve! [Required]", log);
+		Assert.False(Rig.cam.enabled);
+	}
+
+	[Fact]
 	public void ShakeDecaysWithThePadVibrationAndSkipsAMovingPlayer()
 	{
 		Rig.Level();
@@ -329,9 +352,9 @@ public class PlayerHurtTests
 		// Health is back after the regen time: the next hit only hurts
 		Engine.Run(10.2f, 0.1f);
 		Rig.pc.TakeDamage(Vector3.back);
-		Engine.Run(2.1f, 0.1f);
-		Assert.InRange(Rig.player.transform.position.z, -0.5f, 0.5f);
-		Assert.StartsWith("sfx_Player_Damaged_", Rig.Clip(Rig.pc.audioArray[2]));
+		Engine.Step(0.1f);
+		Assert.Contains("texture vignetteTx", GUI.drawn);
+		Assert.DoesNotContain("texture fadeToWhiteTexture", GUI.drawn);
 	}
 
 	[Fact]
