@@ -483,6 +483,8 @@ public class PlayerLevelFlowTests
 		MokoManager mokos = Rig.player.GetComponent<MokoManager>();
 		Assert.Single(mokos.mokosFollowing);
 		Assert.Equal("Moko(Clone)", mokos.mokoToThrow.name);
+		// Statics outlive the scene; other tests build levels too
+		MokoManager.numMokosFromLastLevel = 0;
 	}
 
 	[Fact]
