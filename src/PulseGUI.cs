@@ -626,7 +626,7 @@ public class PulseGUI : MonoBehaviour
             {
                 if (platePlane)
                 {
-                    plateActivatingObj = Instantiate(platePlane, plateActivatingLocation, platePlane.transform.rotation) as GameObject;
+                    activatingObj = plateActivatingObj = Instantiate(platePlane, plateActivatingLocation, platePlane.transform.rotation) as GameObject;
                     activatingLocalScale = plateActivatingObj.transform.localScale;
                     animatingScale = true;
                     instantiateOnce = false;

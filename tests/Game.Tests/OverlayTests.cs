@@ -1,0 +1,162 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The level scene with what its Unity scene adds for the overlays: zones, planes, collectables, the compass
+static class Overlay
+{
+	public const float Frame = 1f / 30f;
+
+	public static GameObject Level()
+	{
+		GameObject player = Scenes.BuildLevel("Level");
+		Engine.Step(Frame);
+		return player;
+	}
+
+	public static bool Drawn(string line)
+	{
+		return GUI.drawn.Contains(line);
+	}
+
+	// One frame with the key down, one with it up
+	public static void Tap(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		Engine.Step(Frame);
+		Input.SetKey(key, false);
+		Engine.Step(Frame);
+	}
+
+	public static GameObject Zone(string name, Vector3 position, float size = 3f)
+	{
+		GameObject zone = new GameObject(name);
+		zone.transform.position = position;
+		BoxCollider box = zone.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = Vector3.one * size;
+		return zone;
+	}
+
+	public static TutorialCollideWith Tutorial(TutorialCollideWith.eTutorialType type, Vector3 position)
+	{
+		TutorialCollideWith tutorial = Zone("Tutorial" + type, position).AddComponent<TutorialCollideWith>();
+		tutorial.tutorialType = type;
+		return tutorial;
+	}
+
+	// A tutorial plane prefab: the pulsing plane, and the trigger that fades it
+	public static GameObject Plane(string name, bool plate)
+	{
+		GameObject plane = new GameObject(name);
+		Engine.MakePrefab(plane);
+		plane.AddComponent<MeshRenderer>().material.SetColor("_TintColor", Color.white);
+		GameObject fader = new GameObject("Fader");
+		fader.transform.parent = plane.transform;
+		fader.AddComponent<BoxCollider>().isTrigger = true;
+		fader.AddComponent<TutActivate>().isPressurePlate = plate;
+		return plane;
+	}
+
+	public static GameObject Clone(string name)
+	{
+		return Object.FindObjectsOfType(typeof(MeshRenderer)).Cast<MeshRenderer>().Select(r => r.gameObject).FirstOrDefault(g => g.name == name + "(Clone)");
+	}
+
+	public static void Move(GameObject go, Vector3 position)
+	{
+		go.transform.position = position;
+		Engine.Step(Frame);
+	}
+}
+
+// G1: tutorial zones, the prompts PulseGUI shows and the planes TutActivate fades
+public class OverlayTutorialTests
+{
+	[Fact]
+	public void MovementPromptWaitsForTheTahuFadeAndEndsOnInput()
+	{
+		ControlsMenu.isMouseKeyboard = true;
+		Overlay.Level();
+		Overlay.Tutorial(TutorialCollideWith.eTutorialType.Movement, new Vector3(0, 1, 0));
+		Engine.Run(1f);
+		Assert.Equal(0, PulseGUI.instance.tutorialToRun);
+		Engine.Run(2.5f);
+		Assert.True(Overlay.Drawn("label MovementTex"));
+
+		Input.SetAxis("Vertical", 1);
+		Engine.Step(Overlay.Frame);
+		Input.SetAxis("Vertical", 0);
+		Engine.Step(Overlay.Frame);
+		Assert.False(Overlay.Drawn("label MovementTex"));
+	}
+
+	[Fact]
+	public void PromptShowsThePadImageEndsOnItsTimerAndStartsOnce()
+	{
+		ControlsMenu.isMouseKeyboard = false;
+		GameObject player = Overlay.Level();
+		TutorialCollideWith zone = Overlay.Tutorial(TutorialCollideWith.eTutorialType.LClickToThrow, new Vector3(0, 1, 0));
+		zone.LClickTutTime = 1f;
+		Engine.Step(Overlay.Frame);
+		Assert.True(Overlay.Drawn("label LClickTexXbox"));
+		Engine.Run(1.2f);
+		Assert.False(Overlay.Drawn("label LClickTexXbox"));
+
+		Overlay.Move(player, new Vector3(0, 1, 20));
+		Overlay.Move(player, new Vector3(0, 1, 0));
+		Engine.Step(Overlay.Frame);
+		Assert.False(Overlay.Drawn("label LClickTexXbox"));
+		ControlsMenu.isMouseKeyboard = true;
+	}
+
+	[Fact]
+	public void ActivatingPlanePulsesFadesInAndGoesWhenAMokoArrives()
+	{
+		Overlay.Level();
+		PulseGUI gui = PulseGUI.instance;
+		gui.activatingPlane = Overlay.Plane("ActPlane", false);
+		gui.activatingMinScaleValue = gui.activatingScaleValue = 0.5f;
+		gui.activatingMaxScaleValue = 1.5f;
+		gui.rate = 1f;
+		Overlay.Tutorial(TutorialCollideWith.eTutorialType.Activating, new Vector3(0, 1, 0));
+		Engine.Run(0.5f);
+		GameObject plane = Overlay.Clone("ActPlane");
+		Assert.Equal(gui.activatingLocation, plane.transform.position);
+		float scale = plane.transform.localScale.x;
+		Engine.Run(0.5f);
+		Assert.True(plane.transform.localScale.x > scale);
+		Engine.Run(2.5f);
+		Assert.Equal(0.5f, plane.renderer.material.GetColor("_TintColor").a, 3);
+
+		Overlay.Move(GameObject.Find("Moko"), plane.transform.position);
+		Engine.Run(3f);
+		Assert.True(plane == null);
+	}
+
+	[Fact]
+	public void PlatePlanePulsesAtThePlateAndGoesWhenThePlayerArrives()
+	{
+		GameObject player = Overlay.Level();
+		PulseGUI gui = PulseGUI.instance;
+		gui.platePlane = Overlay.Plane("PlatePlane", true);
+		gui.activatingMinScaleValue = gui.activatingScaleValue = 0.5f;
+		gui.activatingMaxScaleValue = 1.5f;
+		gui.rate = 1f;
+		Overlay.Tutorial(TutorialCollideWith.eTutorialType.PressurePlate, new Vector3(0, 1, 0));
+		Engine.Run(0.5f);
+		GameObject plane = Overlay.Clone("PlatePlane");
+		float scale = plane.transform.localScale.x;
+		Engine.Run(0.5f);
+		Assert.True(plane.transform.localScale.x > scale);
+		Engine.Run(2.5f);
+
+		Overlay.Move(GameObject.Find("Moko"), plane.transform.position);
+		Engine.Run(3f);
+		Assert.True(plane != null);
+		Overlay.Move(player, plane.transform.position);
+		Engine.Run(3f);
+		Assert.True(plane == null);
+	}
+}
