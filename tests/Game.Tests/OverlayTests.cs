@@ -160,3 +160,117 @@ public class OverlayTutorialTests
 		Assert.True(plane == null);
 	}
 }
+
+// G2: the pause menu on PulseGUI
+public class OverlayPauseTests
+{
+	[Fact]
+	public void EscapePausesBackResumesAndQuitLoadsTheMenu()
+	{
+		Overlay.Level();
+		Overlay.Tap(KeyCode.Escape);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(Overlay.Drawn("button quitStyle \"\""));
+
+		GUI.Click("backStyle");
+		Engine.Step(Overlay.Frame);
+		Engine.Step(Overlay.Frame);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Overlay.Drawn("button quitStyle \"\""));
+
+		Input.SetButton("PauseSkipContinue", true);
+		Engine.Step(Overlay.Frame);
+		Input.SetButton("PauseSkipContinue", false);
+		Assert.Equal(0f, Time.timeScale);
+		Playtomic.Initialize(0, "", "");
+		List<string> log = new List<string>();
+		Application.logMessageReceived += (text, stack, type) => log.Add(text);
+		GUI.Click("quitStyle");
+		Engine.Run(1.1f);
+		Playtomic.Log.ForceSend();
+		Assert.Equal(Scenes.MenuScene, Engine.levelRequested);
+		Assert.Contains("Playtomic: CustomMetric Level_QuitToMenu (level Level)", log);
+	}
+
+	[Fact]
+	public void SlidersSetVolumeAndTurnSpeedAndTheControlsViewTogglesInversion()
+	{
+		MainMenu.invertX = MainMenu.invertY = false;
+		GameObject player = Overlay.Level();
+		Overlay.Tap(KeyCode.Escape);
+		GUI.Slide("sensitivitySliderStyle", 0.2f);
+		GUI.Slide("volumeSliderStyle", 0.4f);
+		Engine.Run(0.1f);
+		Assert.Equal(60f, player.GetComponent<PlayerController>().turnSpeed, 3);
+		Assert.Equal(60f, Camera.main.GetComponent<CameraController>().camPitchSpeed, 3);
+		Assert.Equal(0.4f, AudioListener.volume, 3);
+
+		GUI.Click("controlsStyle");
+		Engine.Step(Overlay.Frame);
+		GUI.Click("invertY");
+		Engine.Step(Overlay.Frame);
+		Engine.Step(Overlay.Frame);
+		Assert.True(MainMenu.invertY);
+		Assert.True(Overlay.Drawn("button invertYCheck \"\""));
+		Assert.True(Overlay.Drawn("texture controlsPC"));
+		GUI.Click("backStyle");
+		Engine.Step(Overlay.Frame);
+		Engine.Step(Overlay.Frame);
+		Assert.True(Overlay.Drawn("button controlsStyle \"\""));
+		Assert.Equal(0f, Time.timeScale);
+
+		// Escape from the controls view resumes; the next pause opens the main pause page
+		Overlay.Tap(KeyCode.Escape);
+		Assert.Equal(1f, Time.timeScale);
+		Overlay.Tap(KeyCode.Escape);
+		Assert.True(Overlay.Drawn("button controlsStyle \"\""));
+		GUI.Slide("sensitivitySliderStyle", 0.5f);
+		GUI.Slide("volumeSliderStyle", 1f);
+		Engine.Run(0.1f);
+		MainMenu.invertY = false;
+	}
+}
+
+// G3: the noise meter and the crosshair on PulseGUI
+public class OverlayNoiseCrosshairTests
+{
+	[Fact]
+	public void FootstepsAddToSoundMadeForThreeSeconds()
+	{
+		Overlay.Level();
+		Engine.Run(3.5f);
+		Input.SetAxis("Vertical", 1);
+		Engine.Run(1f);
+		Input.SetAxis("Vertical", 0);
+		Engine.Step(Overlay.Frame);
+		float made = PulseGUI.instance.soundMade;
+		Assert.True(made >= 5f);
+		Engine.Run(1.5f);
+		Assert.True(PulseGUI.instance.soundMade > 0f);
+		Engine.Run(2f);
+		Assert.Equal(0f, PulseGUI.instance.soundMade);
+	}
+
+	[Fact]
+	public void CrosshairChangesOnlyOverAnInteractableInReach()
+	{
+		Overlay.Level();
+		Vector3 eye = Camera.main.transform.position;
+		GameObject box = new GameObject("Lever");
+		box.AddComponent<BoxCollider>();
+		box.layer = 13;
+		box.transform.position = eye + new Vector3(0, 0, 2);
+		Engine.Step(Overlay.Frame);
+		Assert.True(Overlay.Drawn("texture activatableImage"));
+
+		box.transform.position = eye + new Vector3(0, 0, 4);
+		Engine.Step(Overlay.Frame);
+		Assert.False(Overlay.Drawn("texture activatableImage"));
+
+		box.transform.position = eye + new Vector3(0, 0, 2);
+		box.layer = 0;
+		Engine.Step(Overlay.Frame);
+		Assert.False(Overlay.Drawn("texture activatableImage"));
+		Assert.True(Overlay.Drawn("texture crosshairImage"));
+	}
+}
