@@ -128,6 +128,7 @@ public class OnScreenTextOverlay : MonoBehaviour
 		fadingIn = false;
 		maxFadeTime = fadeOutTime;
 		fadeTimer = maxFadeTime;
+		lastTime = Time.realtimeSinceStartup;
 	}
 	
 	public void Toggle()

@@ -274,3 +274,79 @@ public class OverlayNoiseCrosshairTests
 		Assert.True(Overlay.Drawn("texture crosshairImage"));
 	}
 }
+
+// G4: collectables and their OnScreenTextOverlay
+public class OverlayCollectableTests
+{
+	static GameObject Collectable(string name, Vector3 position, bool collectable)
+	{
+		GameObject go = Overlay.Zone(name, position, 1f);
+		go.AddComponent<MeshRenderer>();
+		OnScreenTextOverlay overlay = go.AddComponent<OnScreenTextOverlay>();
+		overlay.mainStyle.name = name;
+		overlay.collectableTextures = new Texture2D[] { new Texture2D(300, 150) { name = "Note0" }, new Texture2D(600, 300) { name = "Note1" } };
+		overlay.useAsTrigger = !collectable;
+		if (collectable)
+		{
+			go.AddComponent<Collectable>();
+		}
+		return go;
+	}
+
+	[Fact]
+	public void TakenCollectableFadesInEscapeClosesItAndTheNextShowsTheNextImage()
+	{
+		OnScreenTextOverlay.collectedInt = 0;
+		GameObject player = Overlay.Level();
+		GameObject first = Collectable("First", new Vector3(0, 1, 5), true);
+		GameObject second = Collectable("Second", new Vector3(0, 1, 10), true);
+		Engine.Run(3.5f);
+		Overlay.Move(player, new Vector3(0, 1, 5));
+		Engine.Run(0.5f);
+		Assert.True(Overlay.Drawn("button First \"\""));
+		Assert.InRange(GUI.color.a, 0.4f, 0.6f);
+		Assert.False(first.renderer.enabled || first.collider.enabled);
+		Engine.Run(1.5f);
+		Assert.InRange(GUI.color.a, 0.99f, 1.05f);
+		Assert.True(Overlay.Drawn("button First \"\""));
+		Assert.Equal("Note0", first.GetComponent<OnScreenTextOverlay>().mainStyle.normal.background.name);
+
+		Overlay.Tap(KeyCode.Escape);
+		Assert.False(Overlay.Drawn("button First \"\""));
+		Overlay.Tap(KeyCode.Escape);
+		Engine.Run(1.1f);
+		Assert.True(first == null);
+
+		Overlay.Move(player, new Vector3(0, 1, 10));
+		Engine.Step(Overlay.Frame);
+		Assert.True(Overlay.Drawn("button Second \"\""));
+		Assert.Equal("Note1", second.GetComponent<OnScreenTextOverlay>().mainStyle.normal.background.name);
+		Overlay.Move(player, new Vector3(0, 1, 20));
+		Engine.Step(Overlay.Frame);
+		Assert.True(Overlay.Drawn("button Second \"\""));
+		OnScreenTextOverlay.collectedInt = 0;
+	}
+
+	[Fact]
+	public void PlainOverlayShowsWhileThePlayerStandsInIt()
+	{
+		GameObject player = Overlay.Level();
+		GameObject sign = Collectable("Sign", new Vector3(0, 1, 5), false);
+		Engine.Run(3.5f);
+		Overlay.Move(player, new Vector3(0, 1, 5));
+		Engine.Run(2f);
+		Assert.True(Overlay.Drawn("button Sign \"\""));
+		Assert.True(sign.collider.enabled);
+
+		// It fades out over fadeOutTime once the player leaves
+		Overlay.Move(player, new Vector3(0, 1, 20));
+		Engine.Run(0.5f);
+		Assert.True(Overlay.Drawn("button Sign \"\""));
+		Assert.InRange(GUI.color.a, 0.4f, 0.6f);
+		Engine.Run(0.6f);
+		Assert.False(Overlay.Drawn("button Sign \"\""));
+		Overlay.Move(player, new Vector3(0, 1, 5));
+		Engine.Step(Overlay.Frame);
+		Assert.True(Overlay.Drawn("button Sign \"\""));
+	}
+}
