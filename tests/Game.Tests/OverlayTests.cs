@@ -350,3 +350,149 @@ public class OverlayCollectableTests
 		Assert.True(Overlay.Drawn("button Sign \"\""));
 	}
 }
+
+// G5: the compass and the guide arrow
+public class OverlayCompassGuideTests
+{
+	static Compass AddCompass(GameObject player, bool withArrow)
+	{
+		Compass compass = player.AddComponent<Compass>();
+		compass.background = new Texture2D(128, 128) { name = "CompassRose" };
+		if (withArrow)
+		{
+			compass.arrow = new GameObject("CompassArrow").transform;
+		}
+		return compass;
+	}
+
+	[Fact]
+	public void CompassArrowFollowsThePlayersHeading()
+	{
+		GameObject player = Overlay.Level();
+		Compass compass = AddCompass(player, true);
+		Input.SetAxis("Look X", 1);
+		Engine.Run(0.5f);
+		Input.SetAxis("Look X", 0);
+		Engine.Step(Overlay.Frame);
+		Assert.True(Quaternion.Angle(Quaternion.identity, player.transform.rotation) > 10f);
+		Assert.True(Quaternion.Angle(player.transform.rotation, compass.arrow.rotation) < 0.1f);
+		Assert.True(Overlay.Drawn("label CompassRose"));
+	}
+
+	[Fact]
+	public void CompassWithoutArrowOrOffThePlayerTurnsOff()
+	{
+		GameObject player = Overlay.Level();
+		Compass bare = AddCompass(player, false);
+		Compass astray = AddCompass(new GameObject("Sign"), true);
+		Engine.Step(Overlay.Frame);
+		Assert.False(bare.enabled || astray.enabled);
+		Assert.False(Overlay.Drawn("label CompassRose"));
+	}
+
+	[Fact]
+	public void GuideArrowPointsAtEachGoalInTurnAndStopsAfterTheLast()
+	{
+		GameObject player = Overlay.Level();
+		GameObject arrow = new GameObject("GuideArrow");
+		arrow.transform.parent = player.transform;
+		arrow.transform.localPosition = new Vector3(0, 1, 0);
+		GuideArrow guide = arrow.AddComponent<GuideArrow>();
+		guide.goals = new Transform[] { new GameObject("Goal0").transform, new GameObject("Goal1").transform };
+		guide.goals[0].position = new Vector3(10, 0, 0);
+		guide.goals[1].position = new Vector3(10, 5, 10);
+		Engine.Step(Overlay.Frame);
+		Assert.True(Vector3.Angle(arrow.transform.forward, Vector3.right) < 0.1f);
+
+		Overlay.Move(player, new Vector3(10, 1, 0));
+		Engine.Step(Overlay.Frame);
+		Assert.True(Vector3.Angle(arrow.transform.forward, Vector3.forward) < 0.1f);
+		Overlay.Move(player, new Vector3(10, 1, 9));
+		Assert.False(guide.enabled);
+	}
+}
+
+// G6: the FPS counter
+public class OverlayFpsTests
+{
+	[Fact]
+	public void ShowsTheFrameRateOfEachInterval()
+	{
+		Overlay.Level();
+		new GameObject("FPS").AddComponent<FPS>();
+		Engine.Run(1f, 1f / 32f);
+		Engine.Step(1f / 32f);
+		Assert.True(Overlay.Drawn("label \"FPS: 32\""));
+	}
+
+	[Fact]
+	public void UnevenFramesShowFramesOverTime()
+	{
+		Engine.Reset("Level");
+		new GameObject("FPS").AddComponent<FPS>();
+		Engine.Step(0.125f);
+		// 5 frames in the first second, one of them long
+		Engine.Run(0.375f, 0.125f);
+		Engine.Step(0.5f);
+		Engine.Step(0.125f);
+		Assert.True(Overlay.Drawn("label \"FPS: 5\""));
+	}
+}
+
+// G7: stingers from StingerTrigger and from PuzzleTracker through the activatables
+public class OverlayStingerTests
+{
+	static AudioSource Stingers()
+	{
+		return Camera.main.GetComponents<AudioSource>()[1];
+	}
+
+	[Fact]
+	public void StingerTriggerPlaysItsStingerOnceAfterItsDelay()
+	{
+		GameObject player = Overlay.Level();
+		StingerTrigger trigger = Overlay.Zone("Stinger", new Vector3(0, 1, 5)).AddComponent<StingerTrigger>();
+		trigger.stingerIndex = 2;
+		trigger.delay = 1f;
+		Overlay.Move(player, new Vector3(0, 1, 5));
+		Engine.Run(0.9f);
+		Assert.False(Stingers().isPlaying);
+		Engine.Run(0.2f);
+		Assert.True(Stingers().isPlaying);
+		Assert.Equal("sfx_Stinger_Two_C", Stingers().clip.name);
+
+		Stingers().Stop();
+		Overlay.Move(player, new Vector3(0, 1, 20));
+		Overlay.Move(player, new Vector3(0, 1, 5));
+		Engine.Run(1.5f);
+		Assert.False(Stingers().isPlaying);
+	}
+
+	[Fact]
+	public void EachSolvedPuzzlePlaysTheNextStingerOnce()
+	{
+		GameObject player = Overlay.Level();
+		PuzzleTracker tracker = new GameObject("PuzzleTracker").AddComponent<PuzzleTracker>();
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject puzzle = Overlay.Zone("Puzzle" + i, new Vector3(0, 1, 5 + 10 * i));
+			ActivatableObject door = puzzle.AddComponent<ActivatableObject>();
+			door.puzzleTracker = tracker;
+			puzzle.AddComponent<Trigger>().isPlayerOnly = true;
+		}
+		string[] heard = { "sfx_Stinger_Two_A", "sfx_Stinger_Two_B" };
+		for (int i = 0; i < 2; i++)
+		{
+			Overlay.Move(player, new Vector3(0, 1, 5 + 10 * i));
+			Engine.Step(Overlay.Frame);
+			Assert.True(Stingers().isPlaying);
+			Assert.Equal(heard[i], Stingers().clip.name);
+			Stingers().Stop();
+		}
+
+		GameObject.Find("Puzzle0").GetComponent<ActivatableObject>().Deactivate();
+		Overlay.Move(player, new Vector3(0, 1, 5));
+		Engine.Step(Overlay.Frame);
+		Assert.False(Stingers().isPlaying);
+	}
+}
