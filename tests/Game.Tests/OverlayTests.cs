@@ -184,10 +184,12 @@ public class OverlayPauseTests
 		Assert.Equal(0f, Time.timeScale);
 		Playtomic.Initialize(0, "", "");
 		List<string> log = new List<string>();
-		Application.logMessageReceived += (text, stack, type) => log.Add(text);
+		Application.LogCallback keep = (text, stack, type) => log.Add(text);
+		Application.logMessageReceived += keep;
 		GUI.Click("quitStyle");
 		Engine.Run(1.1f);
 		Playtomic.Log.ForceSend();
+		Application.logMessageReceived -= keep;
 		Assert.Equal(Scenes.MenuScene, Engine.levelRequested);
 		Assert.Contains("Playtomic: CustomMetric Level_QuitToMenu (level Level)", log);
 	}
