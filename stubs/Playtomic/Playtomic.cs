@@ -8,10 +8,10 @@ public class Playtomic : MonoBehaviour
 	public static Playtomic API;
 	public static Playtomic_Log Log;
 	
+	// The client's object outlives level loads (Unity's DontDestroyOnLoad), so it is kept out of the scene
 	public static void Initialize(long gameId, string guid, string apiKey)
 	{
-		GameObject go = new GameObject("Playtomic");
-		API = go.AddComponent<Playtomic>();
+		API = new Playtomic();
 		Log = new Playtomic_Log();
 	}
 }
