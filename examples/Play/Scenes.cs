@@ -170,7 +170,13 @@ public static class Scenes
 		voice.throwMokoSounds = Names("sfx_Player_ThrowMoko_{0:00}", 4);
 		// Landings make a sound the boss hears
 		Source(player, OPSTrigger.eTriggerTypeOptions.SpawnCopy, 8f, true);
-		player.AddComponent<Console>().mokoPrefab = mokoPrefab;
+		Console console = player.AddComponent<Console>();
+		console.mokoPrefab = mokoPrefab;
+		// The nyan cheat's moko: a trail and a tune of its own when thrown
+		console.nyanPrefab = Moko("NyanMoko", Vector3.zero, true);
+		console.nyanPrefab.GetComponent<MokoController>().nyan = true;
+		console.nyanPrefab.AddComponent<TrailRenderer>();
+		console.nyanPrefab.AddComponent<nyan>().music = new AudioClip { name = "NyanMusic", length = 4f };
 		player.AddComponent<PlayerInput>();
 		// Breathing, landing, voice, ear ring
 		for (int i = 0; i < 4; i++)

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -171,14 +173,12 @@ public class ConsoleTests
 	[Fact]
 	public void NyanReplacesEveryMokoWithANyanMoko()
 	{
-		GameObject player = Level();
-		GameObject nyanMoko = new GameObject("NyanMoko");
-		Engine.MakePrefab(nyanMoko);
-		player.GetComponent<Console>().nyanPrefab = nyanMoko;
+		Level();
 		GameObject moko = GameObject.Find("Moko");
 		Command("nyannyannyan");
-		Assert.Equal(1, Count("NyanMoko(Clone)"));
-		Assert.Equal(new Vector3(0, 0.5f, 8), GameObject.Find("NyanMoko(Clone)").transform.position);
+		GameObject nyan = GameObject.Find("NyanMoko(Clone)");
+		Assert.True(nyan.GetComponent<MokoController>().nyan);
+		Assert.Equal(new Vector3(0, 0.5f, 8), nyan.transform.position);
 		// Sent far below the world, where it falls on
 		Assert.Equal(999f, moko.transform.position.x);
 		Assert.True(moko.transform.position.y < -998);
@@ -253,5 +253,51 @@ public class ConsoleTests
 		{
 			Debug.isDebugBuild = true;
 		}
+	}
+}
+
+// H2: ThrowVoice, the console's ballsofsteel cheat on the player: a mouse press plays one of three voice
+// clips through the main camera and throws its object ahead with force.
+public class ThrowVoiceTests
+{
+	[Fact]
+	public void AMousePressPlaysAVoiceAndThrowsTheObject()
+	{
+		GameObject player = Scenes.BuildLevel("L1_P1a_BAKE");
+		GameObject ball = new GameObject("Ball");
+		Engine.MakePrefab(ball);
+		ball.AddComponent<SphereCollider>();
+		ball.AddComponent<Rigidbody>();
+		ThrowVoice voice = player.AddComponent<ThrowVoice>();
+		voice.objectToThrow = ball;
+		Engine.Step(1f / 30f);
+		AudioSource source = Camera.main.GetComponent<AudioSource>();
+		HashSet<string> clips = new HashSet<string>();
+		for (int i = 0; i < 30; i++)
+		{
+			Input.SetMouseButton(0, true);
+			Engine.Step(1f / 30f);
+			Input.SetMouseButton(0, false);
+			Engine.Step(1f / 30f);
+			clips.Add(source.clip.name);
+		}
+		Assert.True(source.isPlaying);
+		Assert.Equal(new[] { "sfx_Player_Tahu_01", "sfx_Player_Tahu_02", "sfx_Player_Tahu_03" }, clips.OrderBy(c => c));
+		Object[] thrown = Object.FindObjectsOfType(typeof(Rigidbody));
+		Assert.Equal(31, thrown.Length);
+		// The last one is thrown at 20 units a second along the view, one unit ahead of the player
+		Rigidbody last = (Rigidbody)thrown[30];
+		Vector3 forward = Camera.main.transform.forward;
+		Assert.InRange(Vector3.Dot(last.velocity, forward), 19f, 21f);
+		Assert.InRange((last.transform.position - player.transform.position - forward).magnitude, 0f, 1f);
+
+		// The right button throws when it is the one bound
+		voice.eKeybind = ThrowVoice.eKeybindOptions.RightClick;
+		Input.SetMouseButton(0, true);
+		Engine.Step(1f / 30f);
+		Assert.Equal(31, Object.FindObjectsOfType(typeof(Rigidbody)).Length);
+		Input.SetMouseButton(1, true);
+		Engine.Step(1f / 30f);
+		Assert.Equal(32, Object.FindObjectsOfType(typeof(Rigidbody)).Length);
 	}
 }
