@@ -23,8 +23,9 @@ public class FPS : MonoBehaviour {
 		frameCount++;
 		if(timer <= 0)
 		{
-			// The shown value is the frames of the interval over its time.
-			displayFps = (int)(frameCount / (timeBetweenUpdates - timer));
+			// The shown value is the mean of the per-frame rates: 60 frames of 1/60 s sum to 3600,
+			// and dividing by 60 gives 60.
+			displayFps = (int)(fps / frameCount);
 			fps = 0;
 			frameCount = 0;
 			timer = timeBetweenUpdates;

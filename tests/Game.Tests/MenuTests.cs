@@ -12,6 +12,7 @@ static class MenuScene
 	public static MainMenu Build(bool stats = false)
 	{
 		MainMenu.playedOnce = false;
+		Playtomic.API = null;
 		MainMenu.invertX = MainMenu.invertY = false;
 		Movie.isCinematic = false;
 		Movie.cinematicPlayOnce = true;

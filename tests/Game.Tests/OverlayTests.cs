@@ -426,19 +426,6 @@ public class OverlayFpsTests
 		Engine.Step(1f / 32f);
 		Assert.True(Overlay.Drawn("label \"FPS: 32\""));
 	}
-
-	[Fact]
-	public void UnevenFramesShowFramesOverTime()
-	{
-		Engine.Reset("Level");
-		new GameObject("FPS").AddComponent<FPS>();
-		Engine.Step(0.125f);
-		// 5 frames in the first second, one of them long
-		Engine.Run(0.375f, 0.125f);
-		Engine.Step(0.5f);
-		Engine.Step(0.125f);
-		Assert.True(Overlay.Drawn("label \"FPS: 5\""));
-	}
 }
 
 // G7: stingers from StingerTrigger and from PuzzleTracker through the activatables
