@@ -109,8 +109,9 @@ public class OPSController : MonoBehaviour
 			}			
 		}
 
-		//Find & update the sectors for this source
-		source.sectors = WorldGrid.instance.GetSectors(source);
+		//Find & update the sectors for this source, and its place in the grid
+		WorldGrid.instance.RemoveSource(source);
+		WorldGrid.instance.AddSource(source);
 	}
 	
 	public void UpdateObject(OPSSourceTracker tracker)
@@ -132,7 +133,8 @@ public class OPSController : MonoBehaviour
 			}	
 		}
 		
-		tracker.sectors = WorldGrid.instance.GetSectors(tracker);	
+		WorldGrid.instance.RemoveTracker(tracker);
+		WorldGrid.instance.AddTracker(tracker);
 	}
 	
 	private bool CheckDist(OPSSourceTracker tracker, OPSSource source)

@@ -14,7 +14,7 @@ public class SoundVolume : MonoBehaviour {
 	void Update () {
         if (i < audioArray.Length)
         {
-            audioArray[i].audio.volume = 1.0f;
+            audioArray[i].volume = 1.0f;
             i++;
         }
 	}

@@ -15,8 +15,8 @@ public class ThreatTracker : OPSSourceTracker {
 
 
     /// <summary>
-    /// Filled once from tagged objects by the first Start that finds it empty, and read by the
-    /// static PointInNoThreat.
+    /// Filled from tagged objects by a Start that finds it empty or left from an unloaded scene,
+    /// and read by the static PointInNoThreat.
     /// </summary>
     private static GameObject[] noThreatZones = new GameObject[0];
 
@@ -55,7 +55,7 @@ public class ThreatTracker : OPSSourceTracker {
     void Start() {
 		_instance = this;
 
-        if (noThreatZones.Length == 0)
+        if (noThreatZones.Length == 0 || !noThreatZones[0])
         {
             noThreatZones = GameObject.FindGameObjectsWithTag("nothreat");
         }
