@@ -1,0 +1,200 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Shared steps of the moko jobs (section C), on the level scene of Scenes.cs.
+static class MokoLevel
+{
+	public const float Frame = 1f / 30f;
+
+	public static GameObject Build()
+	{
+		Random.seed = 7;
+		GameObject player = Scenes.BuildLevel("L1_P1a_BAKE");
+		Engine.Run(0.5f);
+		return player;
+	}
+
+	public static MokoController Moko()
+	{
+		return GameObject.Find("Moko").GetComponent<MokoController>();
+	}
+
+	// A moko of the scene's prefab, as Console and MokoManager make them
+	public static MokoController Spawn(Vector3 position)
+	{
+		GameObject prefab = ((MokoManager)Object.FindObjectOfType(typeof(MokoManager))).mokoPrefab;
+		return ((GameObject)Object.Instantiate(prefab, position, Quaternion.identity)).GetComponent<MokoController>();
+	}
+
+	// Walks forward until the scene's moko is in the hand
+	public static MokoController WalkToMoko()
+	{
+		MokoController moko = Moko();
+		Input.SetAxis("Vertical", 1);
+		for (int i = 0; i < 90 && moko.state != MokoController.eStateOptions.Held; i++)
+		{
+			Engine.Step(Frame);
+		}
+		Input.SetAxis("Vertical", 0);
+		Engine.Run(1.2f);
+		return moko;
+	}
+
+	public static void Press(string button)
+	{
+		Input.SetButton(button, true);
+		Engine.Step(Frame);
+		Input.SetButton(button, false);
+		Engine.Step(Frame);
+	}
+
+	// The clips of the one-shot sounds SoundManager has placed in the world
+	public static AudioSource[] OneShots(string prefix)
+	{
+		return ((AudioSource[])Object.FindObjectsOfType(typeof(AudioSource))).Where(a => a.name == "One shot audio" && a.clip.name.StartsWith(prefix)).ToArray();
+	}
+
+	public static GameObject Box(string name, Vector3 position, Vector3 size, int layer)
+	{
+		GameObject box = new GameObject(name);
+		box.layer = layer;
+		box.transform.position = position;
+		box.AddComponent<BoxCollider>().size = size;
+		return box;
+	}
+
+	public static Vector3 Flat(Vector3 v)
+	{
+		return new Vector3(v.x, 0, v.z);
+	}
+}
+
+// C1: a sleeping moko joins, says so and is taken into the hand; others follow, hop and stop at edges;
+// eyes react to threat and noise.
+public class MokoFollowTests
+{
+	[Fact]
+	public void SleepingMokoTouchedJoinsSaysSoAndIsHeld()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoManager manager = player.GetComponent<MokoManager>();
+		MokoController moko = MokoLevel.Moko();
+		Assert.Equal(MokoController.eStateOptions.Idle, moko.state);
+
+		MokoLevel.WalkToMoko();
+
+		Assert.Contains(moko, manager.mokosFollowing);
+		Assert.StartsWith("sfx_Moko_Talk_", moko.audioArray[1].clip.name);
+		Assert.Equal(MokoController.eStateOptions.Held, moko.state);
+		Assert.Same(moko.gameObject, manager.mokoToThrow);
+		Assert.Same(Camera.main.transform, moko.transform.parent);
+		// Low on the right of the view, in front of the camera
+		Vector3 hold = moko.transform.localPosition;
+		Assert.True(hold.x > 0.3f && hold.y < -0.2f && Mathf.Abs(hold.z - 1.2f) < 0.01f, hold.ToString());
+		Assert.Equal(LayerMask.NameToLayer("fpcam"), moko.gameObject.layer);
+		Assert.NotEqual(moko.gameObject.layer, moko.transform.FindChild("FollowTrigger").gameObject.layer);
+		Assert.True(moko.rigidbody.isKinematic);
+	}
+
+	[Fact]
+	public void WithTheHandFullOthersFollowAtFollowOrCatchUpSpeed()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoManager manager = player.GetComponent<MokoManager>();
+		MokoController first = MokoLevel.WalkToMoko();
+		MokoController other = MokoLevel.Spawn(player.transform.position + new Vector3(1.5f, -0.5f, 0));
+		Engine.Run(0.2f);
+		Assert.Contains(other, manager.mokosFollowing);
+		Assert.Equal(MokoController.eStateOptions.Following, other.state);
+		Assert.Same(first.gameObject, manager.mokoToThrow);
+
+		// Walk away; the follower catches up fast while far, slower when near, and stops close
+		Input.SetAxis("Vertical", 1);
+		Engine.Run(1.5f);
+		Input.SetAxis("Vertical", 0);
+		bool fast = false, slow = false;
+		for (int i = 0; i < 150; i++)
+		{
+			Engine.Step(MokoLevel.Frame);
+			float distance = Vector3.Distance(MokoLevel.Flat(other.transform.position), MokoLevel.Flat(player.transform.position));
+			float speed = MokoLevel.Flat(other.rigidbody.velocity).magnitude;
+			if (distance > other.catchUpDistance + 0.1f)
+			{
+				fast |= Mathf.Abs(speed - other.catchUpSpeed) < 0.01f;
+			}
+			else if (distance > other.followDistance + 0.1f && distance < other.catchUpDistance - 0.1f)
+			{
+				slow |= Mathf.Abs(speed - other.followSpeed) < 0.01f;
+			}
+		}
+		Assert.True(fast && slow);
+		Assert.InRange(Vector3.Distance(MokoLevel.Flat(other.transform.position), MokoLevel.Flat(player.transform.position)), 1.5f, 2.01f);
+		Assert.Equal(0f, MokoLevel.Flat(other.rigidbody.velocity).magnitude);
+		Assert.True(other.animation.IsPlaying("idle") || other.animation.IsPlaying("idle01") || other.animation.IsPlaying("idle02") || other.animation.IsPlaying("idle03"));
+	}
+
+	[Fact]
+	public void FollowerHopsAnObstacleAndStopsAtAnEdge()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoLevel.WalkToMoko();
+		MokoController other = MokoLevel.Spawn(player.transform.position + new Vector3(1.5f, -0.5f, 0));
+		Engine.Run(0.2f);
+		Assert.Equal(MokoController.eStateOptions.Following, other.state);
+
+		// A crate between the follower and the player
+		float z = other.transform.position.z;
+		MokoLevel.Box("Crate", new Vector3(1.5f, 0.4f, z + 3), new Vector3(3, 0.8f, 1), 0);
+		player.transform.position = new Vector3(1.5f, 1, z + 14);
+		float top = 0;
+		for (int i = 0; i < 90; i++)
+		{
+			Engine.Step(MokoLevel.Frame);
+			top = Mathf.Max(top, other.transform.position.y);
+		}
+		Assert.True(top > 1.3f, "top " + top);
+		Assert.True(other.transform.position.z > z + 5, other.transform.position.ToString());
+
+		// The ground ends 3 ahead of it; the player waits on a ledge across a gap
+		float edge = other.transform.position.z + 3;
+		BoxCollider ground = GameObject.Find("Ground").GetComponent<BoxCollider>();
+		ground.center = new Vector3(0, 0, (edge - 100) / 2);
+		ground.size = new Vector3(200, 1, edge + 100);
+		MokoLevel.Box("Ledge", new Vector3(0, -0.5f, edge + 14), new Vector3(200, 1, 20), 0);
+		player.transform.position = new Vector3(1.5f, 1, edge + 12);
+		Engine.Run(4f);
+		Assert.InRange(other.transform.position.z, edge - 2, edge);
+		Assert.Equal(0.5f, other.transform.position.y, 2);
+		Assert.Equal(MokoController.eStateOptions.Following, other.state);
+	}
+
+	[Fact]
+	public void EyesReactToNoiseAndToTheBossChasing()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoController held = MokoLevel.WalkToMoko();
+		MokoController other = MokoLevel.Spawn(player.transform.position + new Vector3(1.5f, -0.5f, 0));
+		Engine.Run(2f);
+		Material heldEyes = held.GetComponentInChildren<AnimateTextureMoko>().renderer.materials[1];
+		Material otherEyes = other.GetComponentInChildren<AnimateTextureMoko>().renderer.materials[1];
+		Assert.NotEqual(0.0833333f, otherEyes.GetTextureOffset("_MainTex").y, 3);
+
+		// Loud footsteps: scared eyes
+		Camera.main.GetComponent<PulseGUI>().HearSound(40);
+		Engine.Run(2.5f);
+		Assert.Equal(11, other.eyesIndex);
+		Assert.Equal(0.0833333f, otherEyes.GetTextureOffset("_MainTex").y, 3);
+		Assert.Equal(0.0833333f, heldEyes.GetTextureOffset("_MainTex").y, 3);
+		Engine.Run(1f);
+		Assert.Equal(other.originalEyes, other.eyesIndex);
+
+		// The boss chases the player: the held moko shows its fright and trembles
+		BossController boss = GameObject.Find("Boss").GetComponent<BossController>();
+		boss.Chase(player);
+		Engine.Run(4f);
+		Assert.Equal(ThreatTracker.alertLevelOptions.ChasingPlayer, ThreatTracker.instance.alertLevel);
+		Assert.Equal(new Vector2(0.8f, 0.1666666f), heldEyes.GetTextureOffset("_MainTex"));
+		Assert.StartsWith("sfx_Moko_Vox_Heavy_", held.audioArray[0].clip.name);
+	}
+}
