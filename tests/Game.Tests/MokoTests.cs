@@ -198,3 +198,88 @@ public class MokoFollowTests
 		Assert.StartsWith("sfx_Moko_Vox_Heavy_", held.audioArray[0].clip.name);
 	}
 }
+
+// C2: Interact with nothing activatable in view throws the held moko; it bounces with the surface's
+// sound, follows again and is picked up when close; the next moko is taken into the hand.
+public class MokoThrowTests
+{
+	[Fact]
+	public void InteractThrowsTheMokoWhichBouncesFollowsAndIsPickedUpAgain()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoManager manager = player.GetComponent<MokoManager>();
+		MokoController moko = MokoLevel.WalkToMoko();
+		Vector3 aim = Camera.main.transform.forward;
+
+		MokoLevel.Press("Interact");
+		Assert.Equal(MokoController.eStateOptions.Thrown, moko.state);
+		Assert.Null(manager.mokoToThrow);
+		Assert.Null(moko.transform.parent);
+		Assert.False(moko.rigidbody.isKinematic);
+		Assert.True(Vector3.Dot(MokoLevel.Flat(moko.rigidbody.velocity).normalized, aim) > 0.9f);
+		Assert.True(moko.rigidbody.velocity.y > 5);
+		Assert.StartsWith("sfx_Player_ThrowMoko_", player.GetComponents<AudioSource>()[2].clip.name);
+		Assert.StartsWith("sfx_Moko_Thrown_Vox_", moko.audioArray[2].clip.name);
+
+		for (int i = 0; i < 150 && moko.state == MokoController.eStateOptions.Thrown; i++)
+		{
+			Engine.Step(MokoLevel.Frame);
+		}
+		Assert.Single(MokoLevel.OneShots("sfx_Moko_HitSurface_dirtgrass_"));
+		Assert.Equal(MokoController.eStateOptions.Following, moko.state);
+		Assert.True(Vector3.Distance(moko.transform.position, player.transform.position) > 20);
+
+		Engine.Run(8f);
+		Assert.Equal(MokoController.eStateOptions.Held, moko.state);
+		Assert.Same(moko.gameObject, manager.mokoToThrow);
+	}
+
+	// Lands on each surface in turn and is caught again when it comes back
+	[Fact]
+	public void BounceSoundFollowsTheSurfaceMaterialWithDirtByDefault()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoController moko = MokoLevel.WalkToMoko();
+		MaterialType surface = GameObject.Find("Ground").GetComponent<MaterialType>();
+		string[] expected = { "wood", "rock", "leaves", "dirtgrass" };
+		MaterialType.eMaterialType[] types = { MaterialType.eMaterialType.Wood, MaterialType.eMaterialType.Rock, MaterialType.eMaterialType.Leaves };
+		for (int i = 0; i < expected.Length; i++)
+		{
+			if (i < types.Length)
+			{
+				surface.materialType = types[i];
+			}
+			else
+			{
+				Object.Destroy(surface);
+			}
+			Engine.Step(MokoLevel.Frame);
+			MokoLevel.Press("Interact");
+			Engine.Run(3.5f);
+			Assert.Single(MokoLevel.OneShots("sfx_Moko_HitSurface_"));
+			Assert.Single(MokoLevel.OneShots("sfx_Moko_HitSurface_" + expected[i] + "_"));
+			Engine.Run(8f);
+			Assert.Equal(MokoController.eStateOptions.Held, moko.state);
+		}
+	}
+
+	[Fact]
+	public void AfterAThrowTheNextCloseMokoIsTakenAndTheThrownOneFollows()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoManager manager = player.GetComponent<MokoManager>();
+		MokoController first = MokoLevel.WalkToMoko();
+		MokoController next = MokoLevel.Spawn(player.transform.position + new Vector3(1.5f, -0.5f, 0));
+		Engine.Run(0.5f);
+		Assert.Equal(MokoController.eStateOptions.Following, next.state);
+
+		MokoLevel.Press("Interact");
+		Assert.Same(next.gameObject, manager.mokoToThrow);
+		Assert.Equal(MokoController.eStateOptions.Held, next.state);
+		Engine.Run(12f);
+		Assert.Equal(MokoController.eStateOptions.Following, first.state);
+		Assert.Contains(first, manager.mokosFollowing);
+		Assert.Same(next.gameObject, manager.mokoToThrow);
+		Assert.True(Vector3.Distance(MokoLevel.Flat(first.transform.position), MokoLevel.Flat(player.transform.position)) <= first.followDistance);
+	}
+}
