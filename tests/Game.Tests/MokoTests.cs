@@ -283,3 +283,117 @@ public class MokoThrowTests
 		Assert.True(Vector3.Distance(MokoLevel.Flat(first.transform.position), MokoLevel.Flat(player.transform.position)) <= first.followDistance);
 	}
 }
+
+// C3: Interact on an activatable with a moko position places the held moko there and activates it; a
+// thrown moko hitting a ThrowActivate zone does the same.
+public class MokoActivateTests
+{
+	// A machine on the Interactable layer with its animation and, if asked, a seat for a moko in front
+	static ActivatableObject Machine(Vector3 position, bool seat)
+	{
+		GameObject machine = MokoLevel.Box("Machine", position, new Vector3(1, 1, 0.5f), LayerMask.NameToLayer("Interactable"));
+		machine.AddComponent<Animation>().AddClip(new AnimationClip { name = "Open", length = 1f }, "Open");
+		ActivatableObject activatable = machine.AddComponent<ActivatableObject>();
+		if (seat)
+		{
+			GameObject place = new GameObject("MokoPosition");
+			place.transform.position = new Vector3(position.x, 0.5f, position.z - 1);
+			place.transform.rotation = Quaternion.Euler(0, 90, 0);
+			place.transform.parent = machine.transform;
+			activatable.mokoPosition = place;
+		}
+		return activatable;
+	}
+
+	[Fact]
+	public void InteractOnAMachineSeatsTheHeldMokoWhichPowersIt()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoManager manager = player.GetComponent<MokoManager>();
+		MokoController moko = MokoLevel.WalkToMoko();
+		ActivatableObject machine = Machine(player.transform.position + new Vector3(0, 0.7f, 2.5f), true);
+
+		MokoLevel.Press("Interact");
+		Assert.True(machine.isActivated());
+		Assert.True(machine.animation.IsPlaying("Open"));
+		Assert.Same(moko.gameObject, machine.mokoActivating);
+		Assert.Equal(MokoController.eStateOptions.Activating, moko.state);
+		Assert.Null(manager.mokoToThrow);
+		Assert.DoesNotContain(moko, manager.mokosFollowing);
+		Assert.Null(moko.transform.parent);
+		Assert.Equal("sfx_Asset_WoodMachine_01_Loop", moko.audioArray[0].clip.name);
+		Assert.Equal("sfx_Moko_Activating", moko.audioArray[2].clip.name);
+		Assert.True(moko.audioArray[2].isPlaying && moko.audioArray[2].loop);
+
+		Engine.Run(1f);
+		Assert.True(Vector3.Distance(machine.mokoPosition.transform.position, moko.transform.position) < 0.01f);
+		Assert.True(Vector3.Dot(moko.transform.forward, machine.mokoPosition.transform.forward) > 0.99f);
+		Assert.Equal(MokoController.eStateOptions.Activating, moko.state);
+	}
+
+	[Fact]
+	public void AThrownMokoInAThrowActivateZonePowersItsMachineAndOthersDoNot()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoController moko = MokoLevel.WalkToMoko();
+		ActivatableObject machine = Machine(player.transform.position + new Vector3(20, 0.5f, 0), true);
+		GameObject zone = MokoLevel.Box("ThrowZone", player.transform.position + new Vector3(0, 2, 6), new Vector3(8, 4, 2), 0);
+		zone.collider.isTrigger = true;
+		zone.AddComponent<ThrowActivate>().objectTarget = machine.gameObject;
+
+		// A moko walking through does nothing
+		MokoController walker = MokoLevel.Spawn(player.transform.position + new Vector3(1.5f, -0.5f, 0));
+		Engine.Run(0.5f);
+		player.transform.position += new Vector3(0, 0, 20);
+		Engine.Run(3f);
+		Assert.True(walker.transform.position.z > zone.transform.position.z + 2);
+		Assert.False(machine.isActivated());
+
+		player.transform.position -= new Vector3(0, 0, 20);
+		MokoLevel.Press("Interact");
+		Engine.Run(1f);
+		Assert.True(machine.isActivated());
+		Assert.Equal(MokoController.eStateOptions.Activating, moko.state);
+		// Seated with the throw's upward speed, it drops back onto its seat
+		Engine.Run(4f);
+		Assert.True(Vector3.Distance(machine.mokoPosition.transform.position, moko.transform.position) < 0.01f, moko.transform.position + " " + machine.mokoPosition.transform.position);
+	}
+
+	[Fact]
+	public void InteractLeavesTheMokoInHandForAMachineWithoutSeatOrAlreadyOn()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoManager manager = player.GetComponent<MokoManager>();
+		MokoController moko = MokoLevel.WalkToMoko();
+		ActivatableObject lever = Machine(player.transform.position + new Vector3(0, 0.7f, 2.5f), false);
+		MokoLevel.Press("Interact");
+		Assert.True(lever.isActivated());
+		Assert.Equal(MokoController.eStateOptions.Held, moko.state);
+
+		Object.Destroy(lever.gameObject);
+		ActivatableObject machine = Machine(player.transform.position + new Vector3(0, 0.7f, 2.5f), true);
+		machine.StartActivate();
+		Engine.Step(MokoLevel.Frame);
+		MokoLevel.Press("Interact");
+		Assert.Equal(MokoController.eStateOptions.Held, moko.state);
+		Assert.Same(moko.gameObject, manager.mokoToThrow);
+		Assert.Null(machine.mokoActivating);
+	}
+
+	[Fact]
+	public void AnActivatingMokoDoesNotRejoinThePlayer()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoManager manager = player.GetComponent<MokoManager>();
+		MokoController moko = MokoLevel.WalkToMoko();
+		Machine(player.transform.position + new Vector3(0, 0.7f, 2.5f), true);
+		MokoLevel.Press("Interact");
+		player.transform.position -= new Vector3(0, 0, 10);
+		Engine.Run(0.5f);
+		player.transform.position += new Vector3(0, 0, 10);
+		Engine.Run(0.5f);
+		Assert.Equal(MokoController.eStateOptions.Activating, moko.state);
+		Assert.DoesNotContain(moko, manager.mokosFollowing);
+		Assert.Null(manager.mokoToThrow);
+	}
+}
