@@ -397,3 +397,65 @@ public class MokoActivateTests
 		Assert.Null(manager.mokoToThrow);
 	}
 }
+
+// C4: the boss's bite leaves bones and fluff, and the moko is back asleep at its nest.
+public class MokoKillTests
+{
+	[Fact]
+	public void TheBossBitesAThrownMokoWhichIsBackAsleepAtItsNest()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoManager manager = player.GetComponent<MokoManager>();
+		MokoController moko = MokoLevel.WalkToMoko();
+		Input.SetAxis("Vertical", -1);
+		Engine.Run(1f);
+		Input.SetAxis("Vertical", 0);
+		// The boss's round passes near where the moko lands
+		float z = player.transform.position.z;
+		GameObject.Find("BossPath").transform.position = new Vector3(6, 0, z + 54);
+		GameObject.Find("Boss").transform.position = new Vector3(-4, 0, z + 44);
+		MokoLevel.Press("Interact");
+		Vector3 bitten = Vector3.zero;
+		for (int i = 0; i < 900 && moko.state != MokoController.eStateOptions.Idle; i++)
+		{
+			bitten = moko.transform.position;
+			Engine.Step(MokoLevel.Frame);
+		}
+		Assert.Equal(MokoController.eStateOptions.Idle, moko.state);
+		Assert.True(GameObject.Find("MokoNest").transform.position == moko.transform.position);
+		GameObject bones = GameObject.Find("MokoBones(Clone)");
+		GameObject fluff = GameObject.Find("MokoFluff(Clone)");
+		Assert.True(Vector3.Distance(bitten, bones.transform.position) < 0.5f);
+		Assert.True(Vector3.Distance(bitten, fluff.transform.position) < 0.6f);
+		Assert.Equal("sfx_Moko_Vox_Medium_15", moko.audioArray[2].clip.name);
+		Assert.Equal("sfx_Asset_Pop", moko.audioArray[0].clip.name);
+		Assert.DoesNotContain(moko, manager.mokosFollowing);
+		Assert.True(moko.animation.IsPlaying("sleep"));
+		Assert.NotNull(GameObject.Find("Zzz(Clone)"));
+
+		// The bones go after a minute; the moko sleeps until the player comes back for it
+		Engine.Run(61f);
+		Assert.Null(GameObject.Find("MokoBones(Clone)"));
+		Assert.Equal(MokoController.eStateOptions.Idle, moko.state);
+		MokoLevel.WalkToMoko();
+		Assert.Same(moko.gameObject, manager.mokoToThrow);
+	}
+
+	[Fact]
+	public void AMokoWithoutNestLeavesBonesAndKeepsFollowing()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoManager manager = player.GetComponent<MokoManager>();
+		MokoLevel.WalkToMoko();
+		MokoController stray = MokoLevel.Spawn(player.transform.position + new Vector3(1.5f, -0.5f, 0));
+		Engine.Run(0.5f);
+		Vector3 at = stray.transform.position;
+		stray.Kill();
+		Engine.Step(MokoLevel.Frame);
+		Assert.NotNull(GameObject.Find("MokoBones(Clone)"));
+		Assert.NotNull(GameObject.Find("MokoFluff(Clone)"));
+		Assert.True(Vector3.Distance(at, stray.transform.position) < 0.1f);
+		Assert.Equal(MokoController.eStateOptions.Following, stray.state);
+		Assert.Contains(stray, manager.mokosFollowing);
+	}
+}
