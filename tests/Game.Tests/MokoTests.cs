@@ -55,6 +55,18 @@ static class MokoLevel
 		return ((AudioSource[])Object.FindObjectsOfType(typeof(AudioSource))).Where(a => a.name == "One shot audio" && a.clip.name.StartsWith(prefix)).ToArray();
 	}
 
+	// Runs the game that long and returns the one-shot sounds started meanwhile, with where they played
+	public static System.Collections.Generic.List<AudioSource> Listen(float seconds, string prefix)
+	{
+		System.Collections.Generic.List<AudioSource> heard = new System.Collections.Generic.List<AudioSource>(), before = OneShots(prefix).ToList();
+		for (float t = 0; t < seconds; t += Frame)
+		{
+			Engine.Step(Frame);
+			heard.AddRange(OneShots(prefix).Where(a => !heard.Contains(a) && !before.Contains(a)));
+		}
+		return heard;
+	}
+
 	public static GameObject Box(string name, Vector3 position, Vector3 size, int layer)
 	{
 		GameObject box = new GameObject(name);
@@ -255,9 +267,9 @@ public class MokoThrowTests
 			}
 			Engine.Step(MokoLevel.Frame);
 			MokoLevel.Press("Interact");
-			Engine.Run(3.5f);
-			Assert.Single(MokoLevel.OneShots("sfx_Moko_HitSurface_"));
-			Assert.Single(MokoLevel.OneShots("sfx_Moko_HitSurface_" + expected[i] + "_"));
+			System.Collections.Generic.List<AudioSource> heard = MokoLevel.Listen(3.5f, "sfx_Moko_HitSurface_");
+			Assert.Single(heard);
+			Assert.StartsWith("sfx_Moko_HitSurface_" + expected[i] + "_", heard[0].clip.name);
 			Engine.Run(8f);
 			Assert.Equal(MokoController.eStateOptions.Held, moko.state);
 		}
@@ -457,5 +469,70 @@ public class MokoKillTests
 		Assert.True(Vector3.Distance(at, stray.transform.position) < 0.1f);
 		Assert.Equal(MokoController.eStateOptions.Following, stray.state);
 		Assert.Contains(stray, manager.mokosFollowing);
+	}
+}
+
+// C5: a moko (or the player, for splash) entering a zone plays a random, non-repeating clip at the
+// contact point, once per entry.
+public class MokoZoneTests
+{
+	static GameObject Zone(Vector3 position)
+	{
+		GameObject zone = MokoLevel.Box("Zone", position, new Vector3(6, 4, 2), 0);
+		zone.collider.isTrigger = true;
+		zone.AddComponent<MeshRenderer>();
+		return zone;
+	}
+
+	[Fact]
+	public void AMokoWalkingThroughScreamsOncePerEntryAtTheContactPoint()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoLevel.WalkToMoko();
+		MokoController walker = MokoLevel.Spawn(player.transform.position + new Vector3(0, -0.5f, -1.5f));
+		Engine.Run(0.5f);
+		Vector3 start = player.transform.position;
+		MokoScreamZone zone = Zone(start + new Vector3(0, 1, 6)).AddComponent<MokoScreamZone>();
+		zone.hideOnPlay = true;
+		zone.screamSounds = new string[] { "sfx_Screamer_Scream01", "sfx_Screamer_Scream02", "sfx_Screamer_Scream03" };
+		Engine.Step(MokoLevel.Frame);
+		Assert.False(zone.renderer.enabled);
+
+		player.transform.position = start + new Vector3(0, 0, 16);
+		System.Collections.Generic.List<AudioSource> screams = MokoLevel.Listen(3f, "sfx_Screamer_Scream");
+		Assert.Single(screams);
+		Vector3 point = screams[0].transform.position;
+		Assert.True(Mathf.Abs(point.z - (zone.collider.bounds.min.z)) < 0.3f && Mathf.Abs(point.x - start.x) < 0.01f, point.ToString());
+		Assert.True(walker.transform.position.z > zone.collider.bounds.max.z + 1);
+
+		player.transform.position = start;
+		screams.AddRange(MokoLevel.Listen(3f, "sfx_Screamer_Scream"));
+		Assert.Equal(2, screams.Count);
+		Assert.NotEqual(screams[0].clip.name, screams[1].clip.name);
+	}
+
+	[Fact]
+	public void ThePlayerOrAMokoEnteringASplashZoneSplashesOncePerEntry()
+	{
+		GameObject player = MokoLevel.Build();
+		Vector3 start = player.transform.position;
+		MokoSplashZone zone = Zone(start + new Vector3(0, 0, -5)).AddComponent<MokoSplashZone>();
+		zone.SplashSounds = new string[] { "sfx_Moko_WaterSplash_01", "sfx_Moko_WaterSplash_02", "sfx_Moko_WaterSplash_03", "sfx_Moko_WaterSplash_04" };
+		Input.SetAxis("Vertical", -1);
+		System.Collections.Generic.List<AudioSource> splashes = MokoLevel.Listen(1.5f, "sfx_Moko_WaterSplash_");
+		Assert.Single(splashes);
+		Assert.True(Mathf.Abs(splashes[0].transform.position.z - zone.collider.bounds.max.z) < 0.5f, splashes[0].transform.position.ToString());
+		Input.SetAxis("Vertical", 1);
+		splashes.AddRange(MokoLevel.Listen(1.5f, "sfx_Moko_WaterSplash_"));
+		Input.SetAxis("Vertical", 0);
+		Assert.Equal(2, splashes.Count);
+		Assert.NotEqual(splashes[0].clip.name, splashes[1].clip.name);
+
+		// A moko dropped into it
+		MokoController moko = MokoLevel.Spawn(zone.transform.position + new Vector3(0, 4, 0));
+		splashes.AddRange(MokoLevel.Listen(1.5f, "sfx_Moko_WaterSplash_"));
+		Assert.Equal(3, splashes.Count);
+		Vector3 point = splashes[2].transform.position;
+		Assert.True(Mathf.Abs(point.y - zone.collider.bounds.max.y) < 0.5f && Vector3.Distance(MokoLevel.Flat(point), MokoLevel.Flat(moko.transform.position)) < 0.01f);
 	}
 }
