@@ -536,3 +536,34 @@ public class MokoZoneTests
 		Assert.True(Mathf.Abs(point.y - zone.collider.bounds.max.y) < 0.5f && Vector3.Distance(MokoLevel.Flat(point), MokoLevel.Flat(moko.transform.position)) < 0.01f);
 	}
 }
+
+// C6: the nyan moko shows its trail while thrown and changes the player's music once.
+public class MokoNyanTests
+{
+	[Fact]
+	public void ThrownNyanMokoShowsItsTrailAndChangesTheMusicOnce()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoController moko = MokoLevel.Moko();
+		moko.nyan = true;
+		TrailRenderer trail = moko.gameObject.AddComponent<TrailRenderer>();
+		AudioClip music = new AudioClip { name = "NyanMusic", length = 200 };
+		moko.gameObject.AddComponent<nyan>().music = music;
+		AudioSource playerAudio = player.GetComponent<AudioSource>();
+
+		MokoLevel.WalkToMoko();
+		Assert.False(trail.enabled);
+		MokoLevel.Press("Interact");
+		Assert.True(trail.enabled);
+		Assert.Same(music, playerAudio.clip);
+		Assert.True(playerAudio.isPlaying);
+
+		Engine.Run(12f);
+		Assert.Equal(MokoController.eStateOptions.Held, moko.state);
+		Assert.False(trail.enabled);
+		playerAudio.Stop();
+		MokoLevel.Press("Interact");
+		Assert.True(trail.enabled);
+		Assert.False(playerAudio.isPlaying);
+	}
+}
