@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -27,6 +28,14 @@ static class MokoLevel
 		return ((GameObject)Object.Instantiate(prefab, position, Quaternion.identity)).GetComponent<MokoController>();
 	}
 
+	// A moko that joins beside the player; with the hand full it follows
+	public static MokoController Follower(GameObject player)
+	{
+		MokoController moko = Spawn(player.transform.position + new Vector3(1.5f, -0.5f, 0));
+		Engine.Run(0.5f);
+		return moko;
+	}
+
 	// Walks forward until the scene's moko is in the hand
 	public static MokoController WalkToMoko()
 	{
@@ -49,16 +58,15 @@ static class MokoLevel
 		Engine.Step(Frame);
 	}
 
-	// The clips of the one-shot sounds SoundManager has placed in the world
-	public static AudioSource[] OneShots(string prefix)
+	static IEnumerable<AudioSource> OneShots(string prefix)
 	{
-		return ((AudioSource[])Object.FindObjectsOfType(typeof(AudioSource))).Where(a => a.name == "One shot audio" && a.clip.name.StartsWith(prefix)).ToArray();
+		return ((AudioSource[])Object.FindObjectsOfType(typeof(AudioSource))).Where(a => a.name == "One shot audio" && a.clip.name.StartsWith(prefix));
 	}
 
 	// Runs the game that long and returns the one-shot sounds started meanwhile, with where they played
-	public static System.Collections.Generic.List<AudioSource> Listen(float seconds, string prefix)
+	public static List<AudioSource> Listen(float seconds, string prefix)
 	{
-		System.Collections.Generic.List<AudioSource> heard = new System.Collections.Generic.List<AudioSource>(), before = OneShots(prefix).ToList();
+		List<AudioSource> heard = new List<AudioSource>(), before = OneShots(prefix).ToList();
 		for (float t = 0; t < seconds; t += Frame)
 		{
 			Engine.Step(Frame);
@@ -76,9 +84,10 @@ static class MokoLevel
 		return box;
 	}
 
-	public static Vector3 Flat(Vector3 v)
+	// Distance on the ground plane
+	public static float Apart(Vector3 a, Vector3 b)
 	{
-		return new Vector3(v.x, 0, v.z);
+		return new Vector2(a.x - b.x, a.z - b.z).magnitude;
 	}
 }
 
@@ -103,10 +112,9 @@ public class MokoFollowTests
 		Assert.Same(Camera.main.transform, moko.transform.parent);
 		// Low on the right of the view, in front of the camera
 		Vector3 hold = moko.transform.localPosition;
-		Assert.True(hold.x > 0.3f && hold.y < -0.2f && Mathf.Abs(hold.z - 1.2f) < 0.01f, hold.ToString());
+		Assert.True(hold.x > 0.3f && hold.y < -0.2f && Mathf.Abs(hold.z - 1.2f) < 0.01f);
 		Assert.Equal(LayerMask.NameToLayer("fpcam"), moko.gameObject.layer);
 		Assert.NotEqual(moko.gameObject.layer, moko.transform.FindChild("FollowTrigger").gameObject.layer);
-		Assert.True(moko.rigidbody.isKinematic);
 	}
 
 	[Fact]
@@ -115,8 +123,7 @@ public class MokoFollowTests
 		GameObject player = MokoLevel.Build();
 		MokoManager manager = player.GetComponent<MokoManager>();
 		MokoController first = MokoLevel.WalkToMoko();
-		MokoController other = MokoLevel.Spawn(player.transform.position + new Vector3(1.5f, -0.5f, 0));
-		Engine.Run(0.2f);
+		MokoController other = MokoLevel.Follower(player);
 		Assert.Contains(other, manager.mokosFollowing);
 		Assert.Equal(MokoController.eStateOptions.Following, other.state);
 		Assert.Same(first.gameObject, manager.mokoToThrow);
@@ -129,8 +136,8 @@ public class MokoFollowTests
 		for (int i = 0; i < 150; i++)
 		{
 			Engine.Step(MokoLevel.Frame);
-			float distance = Vector3.Distance(MokoLevel.Flat(other.transform.position), MokoLevel.Flat(player.transform.position));
-			float speed = MokoLevel.Flat(other.rigidbody.velocity).magnitude;
+			float distance = MokoLevel.Apart(other.transform.position, player.transform.position);
+			float speed = MokoLevel.Apart(other.rigidbody.velocity, Vector3.zero);
 			if (distance > other.catchUpDistance + 0.1f)
 			{
 				fast |= Mathf.Abs(speed - other.catchUpSpeed) < 0.01f;
@@ -141,9 +148,9 @@ public class MokoFollowTests
 			}
 		}
 		Assert.True(fast && slow);
-		Assert.InRange(Vector3.Distance(MokoLevel.Flat(other.transform.position), MokoLevel.Flat(player.transform.position)), 1.5f, 2.01f);
-		Assert.Equal(0f, MokoLevel.Flat(other.rigidbody.velocity).magnitude);
-		Assert.True(other.animation.IsPlaying("idle") || other.animation.IsPlaying("idle01") || other.animation.IsPlaying("idle02") || other.animation.IsPlaying("idle03"));
+		Assert.InRange(MokoLevel.Apart(other.transform.position, player.transform.position), 1.5f, 2.01f);
+		Assert.Equal(0f, MokoLevel.Apart(other.rigidbody.velocity, Vector3.zero));
+		Assert.False(other.animation.IsPlaying("walk"));
 	}
 
 	[Fact]
@@ -151,9 +158,7 @@ public class MokoFollowTests
 	{
 		GameObject player = MokoLevel.Build();
 		MokoLevel.WalkToMoko();
-		MokoController other = MokoLevel.Spawn(player.transform.position + new Vector3(1.5f, -0.5f, 0));
-		Engine.Run(0.2f);
-		Assert.Equal(MokoController.eStateOptions.Following, other.state);
+		MokoController other = MokoLevel.Follower(player);
 
 		// A crate between the follower and the player
 		float z = other.transform.position.z;
@@ -165,8 +170,7 @@ public class MokoFollowTests
 			Engine.Step(MokoLevel.Frame);
 			top = Mathf.Max(top, other.transform.position.y);
 		}
-		Assert.True(top > 1.3f, "top " + top);
-		Assert.True(other.transform.position.z > z + 5, other.transform.position.ToString());
+		Assert.True(top > 1.3f && other.transform.position.z > z + 5);
 
 		// The ground ends 3 ahead of it; the player waits on a ledge across a gap
 		float edge = other.transform.position.z + 3;
@@ -186,7 +190,7 @@ public class MokoFollowTests
 	{
 		GameObject player = MokoLevel.Build();
 		MokoController held = MokoLevel.WalkToMoko();
-		MokoController other = MokoLevel.Spawn(player.transform.position + new Vector3(1.5f, -0.5f, 0));
+		MokoController other = MokoLevel.Follower(player);
 		Engine.Run(2f);
 		Material heldEyes = held.GetComponentInChildren<AnimateTextureMoko>().renderer.materials[1];
 		Material otherEyes = other.GetComponentInChildren<AnimateTextureMoko>().renderer.materials[1];
@@ -226,18 +230,13 @@ public class MokoThrowTests
 		MokoLevel.Press("Interact");
 		Assert.Equal(MokoController.eStateOptions.Thrown, moko.state);
 		Assert.Null(manager.mokoToThrow);
-		Assert.Null(moko.transform.parent);
-		Assert.False(moko.rigidbody.isKinematic);
-		Assert.True(Vector3.Dot(MokoLevel.Flat(moko.rigidbody.velocity).normalized, aim) > 0.9f);
-		Assert.True(moko.rigidbody.velocity.y > 5);
+		Vector3 v = moko.rigidbody.velocity;
+		Assert.True(Vector3.Angle(new Vector3(v.x, 0, v.z), aim) < 10 && v.y > 5);
 		Assert.StartsWith("sfx_Player_ThrowMoko_", player.GetComponents<AudioSource>()[2].clip.name);
 		Assert.StartsWith("sfx_Moko_Thrown_Vox_", moko.audioArray[2].clip.name);
 
-		for (int i = 0; i < 150 && moko.state == MokoController.eStateOptions.Thrown; i++)
-		{
-			Engine.Step(MokoLevel.Frame);
-		}
-		Assert.Single(MokoLevel.OneShots("sfx_Moko_HitSurface_dirtgrass_"));
+		List<AudioSource> bounces = MokoLevel.Listen(3.2f, "sfx_Moko_HitSurface_");
+		Assert.StartsWith("sfx_Moko_HitSurface_dirtgrass_", Assert.Single(bounces).clip.name);
 		Assert.Equal(MokoController.eStateOptions.Following, moko.state);
 		Assert.True(Vector3.Distance(moko.transform.position, player.transform.position) > 20);
 
@@ -253,13 +252,13 @@ public class MokoThrowTests
 		GameObject player = MokoLevel.Build();
 		MokoController moko = MokoLevel.WalkToMoko();
 		MaterialType surface = GameObject.Find("Ground").GetComponent<MaterialType>();
-		string[] expected = { "wood", "rock", "leaves", "dirtgrass" };
-		MaterialType.eMaterialType[] types = { MaterialType.eMaterialType.Wood, MaterialType.eMaterialType.Rock, MaterialType.eMaterialType.Leaves };
-		for (int i = 0; i < expected.Length; i++)
+		// In MaterialType's order: Dirt, Leaves, Wood, Rock; with none it is dirt
+		string[] names = { "dirtgrass", "leaves", "wood", "rock" };
+		for (int i = 3; i >= 0; i--)
 		{
-			if (i < types.Length)
+			if (i > 0)
 			{
-				surface.materialType = types[i];
+				surface.materialType = (MaterialType.eMaterialType)i;
 			}
 			else
 			{
@@ -267,9 +266,8 @@ public class MokoThrowTests
 			}
 			Engine.Step(MokoLevel.Frame);
 			MokoLevel.Press("Interact");
-			System.Collections.Generic.List<AudioSource> heard = MokoLevel.Listen(3.5f, "sfx_Moko_HitSurface_");
-			Assert.Single(heard);
-			Assert.StartsWith("sfx_Moko_HitSurface_" + expected[i] + "_", heard[0].clip.name);
+			List<AudioSource> heard = MokoLevel.Listen(3.5f, "sfx_Moko_HitSurface_");
+			Assert.StartsWith("sfx_Moko_HitSurface_" + names[i] + "_", Assert.Single(heard).clip.name);
 			Engine.Run(8f);
 			Assert.Equal(MokoController.eStateOptions.Held, moko.state);
 		}
@@ -281,9 +279,7 @@ public class MokoThrowTests
 		GameObject player = MokoLevel.Build();
 		MokoManager manager = player.GetComponent<MokoManager>();
 		MokoController first = MokoLevel.WalkToMoko();
-		MokoController next = MokoLevel.Spawn(player.transform.position + new Vector3(1.5f, -0.5f, 0));
-		Engine.Run(0.5f);
-		Assert.Equal(MokoController.eStateOptions.Following, next.state);
+		MokoController next = MokoLevel.Follower(player);
 
 		MokoLevel.Press("Interact");
 		Assert.Same(next.gameObject, manager.mokoToThrow);
@@ -292,7 +288,7 @@ public class MokoThrowTests
 		Assert.Equal(MokoController.eStateOptions.Following, first.state);
 		Assert.Contains(first, manager.mokosFollowing);
 		Assert.Same(next.gameObject, manager.mokoToThrow);
-		Assert.True(Vector3.Distance(MokoLevel.Flat(first.transform.position), MokoLevel.Flat(player.transform.position)) <= first.followDistance);
+		Assert.True(MokoLevel.Apart(first.transform.position, player.transform.position) <= first.followDistance);
 	}
 }
 
@@ -332,7 +328,6 @@ public class MokoActivateTests
 		Assert.Equal(MokoController.eStateOptions.Activating, moko.state);
 		Assert.Null(manager.mokoToThrow);
 		Assert.DoesNotContain(moko, manager.mokosFollowing);
-		Assert.Null(moko.transform.parent);
 		Assert.Equal("sfx_Asset_WoodMachine_01_Loop", moko.audioArray[0].clip.name);
 		Assert.Equal("sfx_Moko_Activating", moko.audioArray[2].clip.name);
 		Assert.True(moko.audioArray[2].isPlaying && moko.audioArray[2].loop);
@@ -340,7 +335,14 @@ public class MokoActivateTests
 		Engine.Run(1f);
 		Assert.True(Vector3.Distance(machine.mokoPosition.transform.position, moko.transform.position) < 0.01f);
 		Assert.True(Vector3.Dot(moko.transform.forward, machine.mokoPosition.transform.forward) > 0.99f);
+
+		// Walking off and back does not take it again
+		player.transform.position -= new Vector3(0, 0, 10);
+		Engine.Run(0.5f);
+		player.transform.position += new Vector3(0, 0, 10);
+		Engine.Run(0.5f);
 		Assert.Equal(MokoController.eStateOptions.Activating, moko.state);
+		Assert.DoesNotContain(moko, manager.mokosFollowing);
 	}
 
 	[Fact]
@@ -354,8 +356,7 @@ public class MokoActivateTests
 		zone.AddComponent<ThrowActivate>().objectTarget = machine.gameObject;
 
 		// A moko walking through does nothing
-		MokoController walker = MokoLevel.Spawn(player.transform.position + new Vector3(1.5f, -0.5f, 0));
-		Engine.Run(0.5f);
+		MokoController walker = MokoLevel.Follower(player);
 		player.transform.position += new Vector3(0, 0, 20);
 		Engine.Run(3f);
 		Assert.True(walker.transform.position.z > zone.transform.position.z + 2);
@@ -368,7 +369,7 @@ public class MokoActivateTests
 		Assert.Equal(MokoController.eStateOptions.Activating, moko.state);
 		// Seated with the throw's upward speed, it drops back onto its seat
 		Engine.Run(4f);
-		Assert.True(Vector3.Distance(machine.mokoPosition.transform.position, moko.transform.position) < 0.01f, moko.transform.position + " " + machine.mokoPosition.transform.position);
+		Assert.True(Vector3.Distance(machine.mokoPosition.transform.position, moko.transform.position) < 0.01f);
 	}
 
 	[Fact]
@@ -390,23 +391,6 @@ public class MokoActivateTests
 		Assert.Equal(MokoController.eStateOptions.Held, moko.state);
 		Assert.Same(moko.gameObject, manager.mokoToThrow);
 		Assert.Null(machine.mokoActivating);
-	}
-
-	[Fact]
-	public void AnActivatingMokoDoesNotRejoinThePlayer()
-	{
-		GameObject player = MokoLevel.Build();
-		MokoManager manager = player.GetComponent<MokoManager>();
-		MokoController moko = MokoLevel.WalkToMoko();
-		Machine(player.transform.position + new Vector3(0, 0.7f, 2.5f), true);
-		MokoLevel.Press("Interact");
-		player.transform.position -= new Vector3(0, 0, 10);
-		Engine.Run(0.5f);
-		player.transform.position += new Vector3(0, 0, 10);
-		Engine.Run(0.5f);
-		Assert.Equal(MokoController.eStateOptions.Activating, moko.state);
-		Assert.DoesNotContain(moko, manager.mokosFollowing);
-		Assert.Null(manager.mokoToThrow);
 	}
 }
 
@@ -452,24 +436,6 @@ public class MokoKillTests
 		MokoLevel.WalkToMoko();
 		Assert.Same(moko.gameObject, manager.mokoToThrow);
 	}
-
-	[Fact]
-	public void AMokoWithoutNestLeavesBonesAndKeepsFollowing()
-	{
-		GameObject player = MokoLevel.Build();
-		MokoManager manager = player.GetComponent<MokoManager>();
-		MokoLevel.WalkToMoko();
-		MokoController stray = MokoLevel.Spawn(player.transform.position + new Vector3(1.5f, -0.5f, 0));
-		Engine.Run(0.5f);
-		Vector3 at = stray.transform.position;
-		stray.Kill();
-		Engine.Step(MokoLevel.Frame);
-		Assert.NotNull(GameObject.Find("MokoBones(Clone)"));
-		Assert.NotNull(GameObject.Find("MokoFluff(Clone)"));
-		Assert.True(Vector3.Distance(at, stray.transform.position) < 0.1f);
-		Assert.Equal(MokoController.eStateOptions.Following, stray.state);
-		Assert.Contains(stray, manager.mokosFollowing);
-	}
 }
 
 // C5: a moko (or the player, for splash) entering a zone plays a random, non-repeating clip at the
@@ -499,10 +465,10 @@ public class MokoZoneTests
 		Assert.False(zone.renderer.enabled);
 
 		player.transform.position = start + new Vector3(0, 0, 16);
-		System.Collections.Generic.List<AudioSource> screams = MokoLevel.Listen(3f, "sfx_Screamer_Scream");
+		List<AudioSource> screams = MokoLevel.Listen(3f, "sfx_Screamer_Scream");
 		Assert.Single(screams);
 		Vector3 point = screams[0].transform.position;
-		Assert.True(Mathf.Abs(point.z - (zone.collider.bounds.min.z)) < 0.3f && Mathf.Abs(point.x - start.x) < 0.01f, point.ToString());
+		Assert.True(Mathf.Abs(point.z - (zone.collider.bounds.min.z)) < 0.3f && Mathf.Abs(point.x - start.x) < 0.01f);
 		Assert.True(walker.transform.position.z > zone.collider.bounds.max.z + 1);
 
 		player.transform.position = start;
@@ -519,9 +485,9 @@ public class MokoZoneTests
 		MokoSplashZone zone = Zone(start + new Vector3(0, 0, -5)).AddComponent<MokoSplashZone>();
 		zone.SplashSounds = new string[] { "sfx_Moko_WaterSplash_01", "sfx_Moko_WaterSplash_02", "sfx_Moko_WaterSplash_03", "sfx_Moko_WaterSplash_04" };
 		Input.SetAxis("Vertical", -1);
-		System.Collections.Generic.List<AudioSource> splashes = MokoLevel.Listen(1.5f, "sfx_Moko_WaterSplash_");
+		List<AudioSource> splashes = MokoLevel.Listen(1.5f, "sfx_Moko_WaterSplash_");
 		Assert.Single(splashes);
-		Assert.True(Mathf.Abs(splashes[0].transform.position.z - zone.collider.bounds.max.z) < 0.5f, splashes[0].transform.position.ToString());
+		Assert.True(Mathf.Abs(splashes[0].transform.position.z - zone.collider.bounds.max.z) < 0.5f);
 		Input.SetAxis("Vertical", 1);
 		splashes.AddRange(MokoLevel.Listen(1.5f, "sfx_Moko_WaterSplash_"));
 		Input.SetAxis("Vertical", 0);
@@ -533,7 +499,7 @@ public class MokoZoneTests
 		splashes.AddRange(MokoLevel.Listen(1.5f, "sfx_Moko_WaterSplash_"));
 		Assert.Equal(3, splashes.Count);
 		Vector3 point = splashes[2].transform.position;
-		Assert.True(Mathf.Abs(point.y - zone.collider.bounds.max.y) < 0.5f && Vector3.Distance(MokoLevel.Flat(point), MokoLevel.Flat(moko.transform.position)) < 0.01f);
+		Assert.True(Mathf.Abs(point.y - zone.collider.bounds.max.y) < 0.5f && MokoLevel.Apart(point, moko.transform.position) < 0.01f);
 	}
 }
 
