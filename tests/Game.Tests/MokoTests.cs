@@ -11,6 +11,8 @@ static class MokoLevel
 	public static GameObject Build()
 	{
 		Random.seed = 7;
+		// A new game: no mokos brought from a last level
+		MokoManager.numMokosFromLastLevel = 0;
 		GameObject player = Scenes.BuildLevel("L1_P1a_BAKE");
 		Engine.Run(0.5f);
 		return player;
