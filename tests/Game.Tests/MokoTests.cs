@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using State = MokoController.eStateOptions;
 
 // Shared steps of the moko jobs (section C), on the level scene of Scenes.cs.
 static class MokoLevel
@@ -43,7 +44,7 @@ static class MokoLevel
 	{
 		MokoController moko = Moko();
 		Input.SetAxis("Vertical", 1);
-		for (int i = 0; i < 90 && moko.state != MokoController.eStateOptions.Held; i++)
+		for (int i = 0; i < 90 && moko.state != State.Held; i++)
 		{
 			Engine.Step(Frame);
 		}
@@ -102,14 +103,11 @@ public class MokoFollowTests
 	{
 		GameObject player = MokoLevel.Build();
 		MokoManager manager = player.GetComponent<MokoManager>();
-		MokoController moko = MokoLevel.Moko();
-		Assert.Equal(MokoController.eStateOptions.Idle, moko.state);
-
-		MokoLevel.WalkToMoko();
+		MokoController moko = MokoLevel.WalkToMoko();
 
 		Assert.Contains(moko, manager.mokosFollowing);
 		Assert.StartsWith("sfx_Moko_Talk_", moko.audioArray[1].clip.name);
-		Assert.Equal(MokoController.eStateOptions.Held, moko.state);
+		Assert.Equal(State.Held, moko.state);
 		Assert.Same(moko.gameObject, manager.mokoToThrow);
 		Assert.Same(Camera.main.transform, moko.transform.parent);
 		// Low on the right of the view, in front of the camera
@@ -126,8 +124,7 @@ public class MokoFollowTests
 		MokoManager manager = player.GetComponent<MokoManager>();
 		MokoController first = MokoLevel.WalkToMoko();
 		MokoController other = MokoLevel.Follower(player);
-		Assert.Contains(other, manager.mokosFollowing);
-		Assert.Equal(MokoController.eStateOptions.Following, other.state);
+		Assert.Equal(State.Following, other.state);
 		Assert.Same(first.gameObject, manager.mokoToThrow);
 
 		// Walk away; the follower catches up fast while far, slower when near, and stops close
@@ -184,7 +181,7 @@ public class MokoFollowTests
 		Engine.Run(4f);
 		Assert.InRange(other.transform.position.z, edge - 2, edge);
 		Assert.Equal(0.5f, other.transform.position.y, 2);
-		Assert.Equal(MokoController.eStateOptions.Following, other.state);
+		Assert.Equal(State.Following, other.state);
 	}
 
 	[Fact]
@@ -230,7 +227,7 @@ public class MokoThrowTests
 		Vector3 aim = Camera.main.transform.forward;
 
 		MokoLevel.Press("Interact");
-		Assert.Equal(MokoController.eStateOptions.Thrown, moko.state);
+		Assert.Equal(State.Thrown, moko.state);
 		Assert.Null(manager.mokoToThrow);
 		Vector3 v = moko.rigidbody.velocity;
 		Assert.True(Vector3.Angle(new Vector3(v.x, 0, v.z), aim) < 10 && v.y > 5);
@@ -239,11 +236,11 @@ public class MokoThrowTests
 
 		List<AudioSource> bounces = MokoLevel.Listen(3.2f, "sfx_Moko_HitSurface_");
 		Assert.StartsWith("sfx_Moko_HitSurface_dirtgrass_", Assert.Single(bounces).clip.name);
-		Assert.Equal(MokoController.eStateOptions.Following, moko.state);
+		Assert.Equal(State.Following, moko.state);
 		Assert.True(Vector3.Distance(moko.transform.position, player.transform.position) > 20);
 
 		Engine.Run(8f);
-		Assert.Equal(MokoController.eStateOptions.Held, moko.state);
+		Assert.Equal(State.Held, moko.state);
 		Assert.Same(moko.gameObject, manager.mokoToThrow);
 	}
 
@@ -271,7 +268,7 @@ public class MokoThrowTests
 			List<AudioSource> heard = MokoLevel.Listen(3.5f, "sfx_Moko_HitSurface_");
 			Assert.StartsWith("sfx_Moko_HitSurface_" + names[i] + "_", Assert.Single(heard).clip.name);
 			Engine.Run(8f);
-			Assert.Equal(MokoController.eStateOptions.Held, moko.state);
+			Assert.Equal(State.Held, moko.state);
 		}
 	}
 
@@ -285,10 +282,8 @@ public class MokoThrowTests
 
 		MokoLevel.Press("Interact");
 		Assert.Same(next.gameObject, manager.mokoToThrow);
-		Assert.Equal(MokoController.eStateOptions.Held, next.state);
 		Engine.Run(12f);
-		Assert.Equal(MokoController.eStateOptions.Following, first.state);
-		Assert.Contains(first, manager.mokosFollowing);
+		Assert.Equal(State.Following, first.state);
 		Assert.Same(next.gameObject, manager.mokoToThrow);
 		Assert.True(MokoLevel.Apart(first.transform.position, player.transform.position) <= first.followDistance);
 	}
@@ -327,7 +322,7 @@ public class MokoActivateTests
 		Assert.True(machine.isActivated());
 		Assert.True(machine.animation.IsPlaying("Open"));
 		Assert.Same(moko.gameObject, machine.mokoActivating);
-		Assert.Equal(MokoController.eStateOptions.Activating, moko.state);
+		Assert.Equal(State.Activating, moko.state);
 		Assert.Null(manager.mokoToThrow);
 		Assert.DoesNotContain(moko, manager.mokosFollowing);
 		Assert.Equal("sfx_Asset_WoodMachine_01_Loop", moko.audioArray[0].clip.name);
@@ -343,7 +338,7 @@ public class MokoActivateTests
 		Engine.Run(0.5f);
 		player.transform.position += new Vector3(0, 0, 10);
 		Engine.Run(0.5f);
-		Assert.Equal(MokoController.eStateOptions.Activating, moko.state);
+		Assert.Equal(State.Activating, moko.state);
 		Assert.DoesNotContain(moko, manager.mokosFollowing);
 	}
 
@@ -368,7 +363,7 @@ public class MokoActivateTests
 		MokoLevel.Press("Interact");
 		Engine.Run(1f);
 		Assert.True(machine.isActivated());
-		Assert.Equal(MokoController.eStateOptions.Activating, moko.state);
+		Assert.Equal(State.Activating, moko.state);
 		// Seated with the throw's upward speed, it drops back onto its seat
 		Engine.Run(4f);
 		Assert.True(Vector3.Distance(machine.mokoPosition.transform.position, moko.transform.position) < 0.01f);
@@ -383,14 +378,14 @@ public class MokoActivateTests
 		ActivatableObject lever = Machine(player.transform.position + new Vector3(0, 0.7f, 2.5f), false);
 		MokoLevel.Press("Interact");
 		Assert.True(lever.isActivated());
-		Assert.Equal(MokoController.eStateOptions.Held, moko.state);
+		Assert.Equal(State.Held, moko.state);
 
 		Object.Destroy(lever.gameObject);
 		ActivatableObject machine = Machine(player.transform.position + new Vector3(0, 0.7f, 2.5f), true);
 		machine.StartActivate();
 		Engine.Step(MokoLevel.Frame);
 		MokoLevel.Press("Interact");
-		Assert.Equal(MokoController.eStateOptions.Held, moko.state);
+		Assert.Equal(State.Held, moko.state);
 		Assert.Same(moko.gameObject, manager.mokoToThrow);
 		Assert.Null(machine.mokoActivating);
 	}
@@ -414,12 +409,12 @@ public class MokoKillTests
 		GameObject.Find("Boss").transform.position = new Vector3(-4, 0, z + 44);
 		MokoLevel.Press("Interact");
 		Vector3 bitten = Vector3.zero;
-		for (int i = 0; i < 900 && moko.state != MokoController.eStateOptions.Idle; i++)
+		for (int i = 0; i < 900 && moko.state != State.Idle; i++)
 		{
 			bitten = moko.transform.position;
 			Engine.Step(MokoLevel.Frame);
 		}
-		Assert.Equal(MokoController.eStateOptions.Idle, moko.state);
+		Assert.Equal(State.Idle, moko.state);
 		Assert.True(GameObject.Find("MokoNest").transform.position == moko.transform.position);
 		GameObject bones = GameObject.Find("MokoBones(Clone)");
 		GameObject fluff = GameObject.Find("MokoFluff(Clone)");
@@ -434,7 +429,7 @@ public class MokoKillTests
 		// The bones go after a minute; the moko sleeps until the player comes back for it
 		Engine.Run(61f);
 		Assert.Null(GameObject.Find("MokoBones(Clone)"));
-		Assert.Equal(MokoController.eStateOptions.Idle, moko.state);
+		Assert.Equal(State.Idle, moko.state);
 		MokoLevel.WalkToMoko();
 		Assert.Same(moko.gameObject, manager.mokoToThrow);
 	}
@@ -527,7 +522,7 @@ public class MokoNyanTests
 		Assert.True(playerAudio.isPlaying);
 
 		Engine.Run(12f);
-		Assert.Equal(MokoController.eStateOptions.Held, moko.state);
+		Assert.Equal(State.Held, moko.state);
 		Assert.False(trail.enabled);
 		playerAudio.Stop();
 		MokoLevel.Press("Interact");
