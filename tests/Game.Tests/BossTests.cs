@@ -1,0 +1,149 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// F1: the boss in the level scene: roaming, alerted, seeking, chasing, attacking, eating, footsteps.
+public class BossTests
+{
+	public static int seed = 3;
+	GameObject player, boss;
+	BossController brain;
+
+	void Level()
+	{
+		Random.seed = seed;
+		player = Scenes.BuildLevel("Level1");
+		boss = GameObject.Find("Boss");
+		brain = boss.GetComponent<BossController>();
+		Engine.Run(1f);
+	}
+
+	// A sound that plays once where it is put
+	static OPSSource Sound(Vector3 position, float range, bool alertsBoss)
+	{
+		GameObject go = new GameObject("Sound");
+		go.transform.position = position;
+		OPSSource source = go.AddComponent<OPSSource>();
+		source.peakSoundRangeMin = range * 0.5f;
+		source.peakSoundRangeMax = range;
+		source.alertsBoss = alertsBoss;
+		source.destroyOnEnd = true;
+		go.AddComponent<OPSTrigger>().triggerType = OPSTrigger.eTriggerTypeOptions.Spawned;
+		return source;
+	}
+
+	// Runs until the boss is in the state, at most the given time; false if it never was
+	bool RunUntil(BossController.eStateOptions state, float seconds)
+	{
+		for (float t = 0; t < seconds; t += 1 / 30f)
+		{
+			Engine.Step(1 / 30f);
+			if (brain.currentState == state)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	[Fact]
+	public void RoamsItsNodesAndAnAlertingSoundSendsItThereToSeekThenIdle()
+	{
+		Level();
+		Vector3 start = boss.transform.position;
+		Engine.Run(4f);
+		Assert.Equal(BossController.eStateOptions.Idle, brain.currentState);
+		Assert.True(Vector3.Distance(start, boss.transform.position) > 2f);
+		Assert.True(boss.animation.IsPlaying("WalkRoam_ev"));
+
+		Vector3 noise = new Vector3(-45, 0.5f, -35);
+		Sound(noise, 20f, true);
+		Assert.True(RunUntil(BossController.eStateOptions.Alerted, 3f));
+		Assert.Equal(ThreatTracker.alertLevelOptions.Alerted, ThreatTracker.instance.alertLevel);
+		Assert.True(RunUntil(BossController.eStateOptions.Seeking, 10f));
+		Assert.True(Vector3.Distance(boss.transform.position, noise) < 6f);
+		Assert.True(RunUntil(BossController.eStateOptions.Idle, 12f));
+		Assert.Equal(ThreatTracker.alertLevelOptions.Idle, ThreatTracker.instance.alertLevel);
+	}
+
+	[Fact]
+	public void QuietOrNonAlertingSoundsLeaveItRoaming()
+	{
+		Level();
+		// Under the sound threshold at this distance, and loud but not alerting
+		Sound(boss.transform.position + new Vector3(15, 0.5f, 0), 3f, true);
+		Sound(boss.transform.position + new Vector3(0, 0.5f, 15), 30f, false);
+		Assert.False(RunUntil(BossController.eStateOptions.Alerted, 4f));
+		Assert.Equal(BossController.eStateOptions.Idle, brain.currentState);
+	}
+
+	[Fact]
+	public void ANoisyMokoIsChasedBittenAndEatenThenItGoesIdle()
+	{
+		Level();
+		MokoController moko = GameObject.Find("Moko").GetComponent<MokoController>();
+		moko.transform.position = new Vector3(-46, 20, -46);
+		moko.SwitchState(MokoController.eStateOptions.Thrown);
+		Assert.True(RunUntil(BossController.eStateOptions.Chasing, 8f));
+		Assert.Equal(ThreatTracker.alertLevelOptions.ChasingMoko, ThreatTracker.instance.alertLevel);
+		Assert.True(RunUntil(BossController.eStateOptions.Eating, 4f));
+		// Killed: its bones stay, it is back at its nest asleep
+		Assert.NotNull(GameObject.Find("MokoBones(Clone)"));
+		Assert.Equal(new Vector3(0, 0.5f, 8), moko.transform.position);
+		Assert.Equal(MokoController.eStateOptions.Idle, moko.currentState);
+		Assert.False(brain.attackReady);
+		Assert.True(RunUntil(BossController.eStateOptions.Idle, 7f));
+		Assert.True(brain.attackReady);
+	}
+
+	[Fact]
+	public void ThePlayerWalkingIntoItIsRoaredAtBittenAndLookedAt()
+	{
+		Level();
+		int roars = CountSources();
+		player.transform.position = boss.transform.position + boss.transform.right * 2f + Vector3.up;
+		Assert.True(RunUntil(BossController.eStateOptions.Transition, 1f));
+		Assert.Equal(roars + 1, CountSources());
+		Engine.Step(1 / 30f);
+		Assert.True(boss.animation.IsPlaying("Roar"));
+		Assert.True(RunUntil(BossController.eStateOptions.Attacking, 4f));
+		Assert.Equal(ThreatTracker.alertLevelOptions.ChasingPlayer, ThreatTracker.instance.alertLevel);
+		HeadLookController look = boss.GetComponent<HeadLookController>();
+		Assert.True(look.enabled);
+		Transform head = GameObject.Find("Head").transform;
+		Assert.True(RunUntil(BossController.eStateOptions.Transition, 3f));
+		// The head turned past the body towards the player before the bite hit
+		Vector3 toPlayer = (player.transform.position - head.position).normalized;
+		Assert.True(Vector3.Angle(head.forward, toPlayer) < Vector3.Angle(boss.transform.forward, toPlayer) - 5f);
+		Assert.Equal(PlayerController.eMovementStateOptions.Incapacitated, player.GetComponent<PlayerController>().movementState);
+		Assert.True(RunUntil(BossController.eStateOptions.Eating, 3f));
+		Assert.False(look.enabled);
+	}
+
+	static int CountSources()
+	{
+		return (Object.FindObjectsOfType(typeof(OPSSource)) as OPSSource[]).Length;
+	}
+
+	[Fact]
+	public void AFootstepShakesTheCameraSpawnsAPulseAndLeavesAFadingFootprint()
+	{
+		Level();
+		player.transform.position = boss.transform.position + new Vector3(0, 1, 12);
+		Engine.Run(0.2f);
+		XInput.stopPadVibration();
+		int sources = CountSources();
+		boss.SendMessage("Footstep", 1);
+		Assert.Equal(sources + 1, CountSources());
+		GameObject print = GameObject.Find("BossFootprint(Clone)");
+		Assert.NotNull(print);
+		Vector3 foot = brain.feet[1].position;
+		Assert.Equal(new Vector3(foot.x, 0.1f, foot.z), print.transform.position);
+		Engine.Step(1 / 30f);
+		Assert.True(XInput.leftMotor > 0.1f);
+		Engine.Run(6f);
+		Assert.InRange(print.renderer.material.GetColor("_TintColor").a, 0.78f, 0.82f);
+		Engine.Run(60f);
+		Assert.False(print);
+	}
+}
