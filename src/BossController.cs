@@ -732,7 +732,7 @@ public class BossController : OPSSourceTracker {
     }
 
     public void StartScriptedMove(List<Pathnode> newPath, bool delayAtNodes) {
-        scriptedPath = newPath;
+        scriptedPath = new List<Pathnode>(newPath); // The boss walks off its own copy: the trigger keeps its path for the next time
         scriptedDelayAtNodes = delayAtNodes;
         movePath = pathfinder.CreatePath(transform.position, newPath[0].transform.position);
 
