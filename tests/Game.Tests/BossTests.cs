@@ -146,4 +146,43 @@ public class BossTests
 		Engine.Run(60f);
 		Assert.False(print);
 	}
+
+	[Fact]
+	public void ALandingPlayerIsChasedWhenTheThreatIsOverTheDistanceThreshold()
+	{
+		Level();
+		// Loud surroundings raise the threat over the threshold at this distance
+		player.transform.position = boss.transform.position + new Vector3(0, 5, 16);
+		Sound(player.transform.position, 40f, false);
+		Engine.Run(0.5f);
+		Assert.True(ThreatTracker.instance.threat > ThreatTracker.instance.currentThreatThreshold);
+		Assert.True(RunUntil(BossController.eStateOptions.Transition, 3f));
+		Engine.Step(1 / 30f);
+		Assert.True(boss.animation.IsPlaying("Roar"));
+		Assert.True(RunUntil(BossController.eStateOptions.Chasing, 3f));
+		Assert.Equal(ThreatTracker.alertLevelOptions.ChasingPlayer, ThreatTracker.instance.alertLevel);
+	}
+
+	[Fact]
+	public void ItGivesUpAChaseItCannotPath()
+	{
+		Level();
+		// The player walled in where no path node can be reached
+		Vector3 pen = boss.transform.position + new Vector3(0, 0, 35);
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject wall = new GameObject("Wall");
+			Vector3 side = Quaternion.Euler(0, 90 * i, 0) * Vector3.forward;
+			wall.transform.position = pen + side * 12 + Vector3.up * 2;
+			wall.AddComponent<BoxCollider>().size = Mathf.Abs(side.x) > 0.5f ? new Vector3(0.5f, 4, 24.5f) : new Vector3(24.5f, 4, 0.5f);
+		}
+		player.transform.position = pen + Vector3.up;
+		Engine.Run(0.5f);
+		brain.Chase(player);
+		Assert.True(RunUntil(BossController.eStateOptions.Chasing, 4f));
+		// It first walks out the roaming path it was on, then finds no path to the player
+		Assert.True(RunUntil(BossController.eStateOptions.Transition, 15f));
+		Assert.True(RunUntil(BossController.eStateOptions.Seeking, 3f));
+		Assert.True(Vector3.Distance(boss.transform.position, pen) > 12f);
+	}
 }
