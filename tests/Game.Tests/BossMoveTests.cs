@@ -40,18 +40,14 @@ public class BossMoveTests
 		Engine.Step(1 / 30f);
 	}
 
-	// The furthest the boss came to each point over the given time
+	// How near the boss came to each point over the given time
 	float[] Closest(float seconds, params Vector3[] points)
 	{
-		float[] closest = new float[points.Length];
-		for (int i = 0; i < points.Length; i++)
-		{
-			closest[i] = float.MaxValue;
-		}
+		float[] closest = { float.MaxValue, float.MaxValue };
 		for (float t = 0; t < seconds; t += 1 / 30f)
 		{
 			Engine.Step(1 / 30f);
-			for (int i = 0; i < points.Length; i++)
+			for (int i = 0; i < 2; i++)
 			{
 				closest[i] = Mathf.Min(closest[i], Vector3.Distance(boss.transform.position, points[i]));
 			}
