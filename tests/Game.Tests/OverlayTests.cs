@@ -198,6 +198,7 @@ public class OverlayPauseTests
 	public void SlidersSetVolumeAndTurnSpeedAndTheControlsViewTogglesInversion()
 	{
 		MainMenu.invertX = MainMenu.invertY = false;
+		ControlsMenu.isMouseKeyboard = true;
 		GameObject player = Overlay.Level();
 		Overlay.Tap(KeyCode.Escape);
 		GUI.Slide("sensitivitySliderStyle", 0.2f);
