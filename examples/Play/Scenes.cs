@@ -401,6 +401,8 @@ public static class Scenes
 		source.peakSoundRangeMax = range;
 		source.alertsBoss = alertsBoss;
 		source.destroyOnEnd = true;
+		// A template that only its copies sound from is left unticked in the inspector
+		source.enabled = type != OPSTrigger.eTriggerTypeOptions.SpawnCopy;
 		OPSTrigger trigger = go.AddComponent<OPSTrigger>();
 		trigger.triggerType = type;
 		trigger.collisionMarker = marker;

@@ -152,7 +152,7 @@ public class BossTests
 		Level();
 		// Loud surroundings raise the threat over the threshold at this distance
 		player.transform.position = boss.transform.position + new Vector3(0, 5, 16);
-		Sound(player.transform.position, 40f, false);
+		Sound(player.transform.position, 80f, false);
 		Engine.Run(0.5f);
 		Assert.True(ThreatTracker.instance.threat > ThreatTracker.instance.currentThreatThreshold);
 		Assert.True(RunUntil(BossController.eStateOptions.Transition, 3f));
@@ -160,6 +160,17 @@ public class BossTests
 		Assert.True(boss.animation.IsPlaying("Roar"));
 		Assert.True(RunUntil(BossController.eStateOptions.Chasing, 3f));
 		Assert.Equal(ThreatTracker.alertLevelOptions.ChasingPlayer, ThreatTracker.instance.alertLevel);
+	}
+
+	[Fact]
+	public void AQuietPlayerAtTheSameDistanceIsLeftAlone()
+	{
+		Level();
+		player.transform.position = boss.transform.position + new Vector3(0, 5, 16);
+		Engine.Run(0.5f);
+		Assert.True(ThreatTracker.instance.threat < ThreatTracker.instance.currentThreatThreshold);
+		Assert.False(RunUntil(BossController.eStateOptions.Chasing, 3f));
+		Assert.Equal(ThreatTracker.alertLevelOptions.Idle, ThreatTracker.instance.alertLevel);
 	}
 
 	[Fact]
