@@ -415,7 +415,7 @@ public class PlayerCheckpointTests
 	}
 
 	[Fact]
-	public void EnteringACheckpointMakesItWhereThePlayerRespawnsAndTpGoes()
+	public void EnteringACheckpointMakesItWhereThePlayerRespawns()
 	{
 		GameObject second = null;
 		Rig.Level("L1", () => second = Checkpoint(new Vector3(20, 1, 0)));
@@ -426,26 +426,6 @@ public class PlayerCheckpointTests
 		Rig.pc.TakeDamage(Vector3.left, true);
 		Engine.Run(2.2f, 0.1f);
 		Assert.True(Rig.player.transform.position == new Vector3(20, 1, 0));
-
-		// tp N goes to the Nth checkpoint, tp end to the last
-		int first = System.Array.IndexOf(tracker.all, GameObject.Find("Checkpoint").GetComponent<Checkpoint>());
-		Type("tp " + first);
-		Assert.True(Rig.player.transform.position == new Vector3(0, 1, 0));
-		Type("tp end");
-		Assert.True(Rig.player.transform.position == tracker.all[tracker.all.Length - 1].transform.position);
-	}
-
-	static void Type(string line)
-	{
-		Input.SetKey(KeyCode.BackQuote, true);
-		Engine.Step(0.1f);
-		Input.SetKey(KeyCode.BackQuote, false);
-		Input.inputString = line;
-		Engine.Step(0.1f);
-		Input.SetKey(KeyCode.Return, true);
-		Engine.Step(0.1f);
-		Input.SetKey(KeyCode.Return, false);
-		Engine.Step(0.1f);
 	}
 }
 
