@@ -146,7 +146,6 @@ namespace UnityEngine
 	public class GUIStyleState
 	{
 		public Texture2D background { get; set; }
-		public Color textColor { get; set; } = Color.black;
 	}
 
 	[Serializable]
@@ -164,7 +163,7 @@ namespace UnityEngine
 		public GUIStyle(GUIStyle other)
 		{
 			name = other.name;
-			normal = new GUIStyleState { background = other.normal.background, textColor = other.normal.textColor };
+			normal = new GUIStyleState { background = other.normal.background };
 			fixedWidth = other.fixedWidth;
 			fixedHeight = other.fixedHeight;
 		}
@@ -172,9 +171,6 @@ namespace UnityEngine
 
 	public sealed class GUISkin
 	{
-		public GUIStyle button { get; set; } = new GUIStyle { name = "button" };
-		public GUIStyle label { get; set; } = new GUIStyle { name = "label" };
-		public GUIStyle box { get; set; } = new GUIStyle { name = "box" };
 		public GUIStyle horizontalSlider { get; set; } = new GUIStyle { name = "horizontalslider" };
 		public GUIStyle horizontalSliderThumb { get; set; } = new GUIStyle { name = "horizontalsliderthumb" };
 	}

@@ -30,16 +30,6 @@ namespace UnityEngine
 		public static string inputString { get; set; } = "";
 		public static Vector3 mousePosition { get; set; }
 
-		public static bool anyKey
-		{
-			get { return keys.held.Count > 0 || mouse.held.Count > 0 || buttons.held.Count > 0; }
-		}
-
-		public static bool anyKeyDown
-		{
-			get { return keys.down.Count > 0 || mouse.down.Count > 0 || buttons.down.Count > 0; }
-		}
-
 		public static float GetAxis(string axisName)
 		{
 			float value;
@@ -51,7 +41,6 @@ namespace UnityEngine
 		public static bool GetButtonUp(string buttonName) { return buttons.up.Contains(buttonName); }
 		public static bool GetKey(KeyCode key) { return keys.held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keys.down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keys.up.Contains(key); }
 		public static bool GetMouseButton(int button) { return mouse.held.Contains(button); }
 		public static bool GetMouseButtonDown(int button) { return mouse.down.Contains(button); }
 		public static bool GetMouseButtonUp(int button) { return mouse.up.Contains(button); }

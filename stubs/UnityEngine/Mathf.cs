@@ -79,10 +79,5 @@ namespace UnityEngine
 		{
 			return (int)Math.Round(f);
 		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Math.Abs(b - a) < Max(1e-6f * Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-		}
 	}
 }
