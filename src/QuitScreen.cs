@@ -58,6 +58,7 @@ public class QuitScreen : BaseGUI
 						// responds whenever the screen is drawn.
 						if(GUILayout.Button("", pellaTraStyle)) 
 						{
+							StopAllCoroutines();
 							Pulse();
 							MainMenu.instance.audioArray[1].pitch = MainMenu.instance.tingPitch;
 							MainMenu.instance.audioArray[1].Play();

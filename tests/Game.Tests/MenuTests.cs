@@ -186,6 +186,18 @@ public class MenuMainTests
 	}
 
 	[Fact]
+	public void GoingBackFromTheQuitScreenStopsThePendingQuit()
+	{
+		MainMenu main = MenuScene.AtMenu();
+		MenuScene.Go("quitStyle");
+		MenuScene.Go("pellaTraStyle");
+		Assert.Equal(1f, main.opacity);
+		Engine.Run(6f);
+		Assert.False(Engine.quitRequested);
+		Assert.True(MenuScene.Drawn("playStyle"));
+	}
+
+	[Fact]
 	public void NoStatsWhenTrackingIsOffOrTheMenuWasSeen()
 	{
 		MenuScene.AtMenu(false);
