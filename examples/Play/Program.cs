@@ -22,7 +22,7 @@ public static class Program
 		"  slide STYLE VALUE   move the slider drawn with that style in the next frame\n" +
 		"  wait SECONDS        run the game that long, 30 frames a second\n" +
 		"  screen              what the GUI drew last frame\n" +
-		"  where               the scene, the player's position and movement, the mokos\n" +
+		"  where               the scene, the player's position and movement, the mokos and fat mokos\n" +
 		"  quit                end";
 
 	// The input names the game reads, as set up in Unity's input manager
@@ -286,6 +286,10 @@ public static class Program
 			string joined = mokos.mokosFollowing != null && mokos.mokosFollowing.Contains(moko) ? ", with the player" : "";
 			string held = mokos.mokoToThrow == moko.gameObject ? ", in the hand" : "";
 			System.Console.WriteLine("  moko " + moko.name + " at " + Show(moko.transform.position) + ", " + moko.state + joined + held);
+		}
+		foreach (FatMokoController fat in Object.FindObjectsOfType(typeof(FatMokoController)))
+		{
+			System.Console.WriteLine("  fat moko " + fat.name + " at " + Show(fat.transform.position));
 		}
 		foreach (BossController boss in Object.FindObjectsOfType(typeof(BossController)))
 		{

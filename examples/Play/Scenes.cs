@@ -45,6 +45,7 @@ public static class Scenes
 		mainMenu.sourceObj = source;
 		mainMenu.sourceAnim = sourceAnim;
 		mainMenu.dusts = dusts;
+		mainMenu.statTracking = true;
 		// The music plays on awake; the second source is the ting the buttons play
 		Sound(menu, "music_MainTheme", 120f, true).Play();
 		Sound(menu, "sfx_Asset_WindChime01_01", 1f, false);
@@ -78,7 +79,7 @@ public static class Scenes
 	}
 
 	// A level: the controller object, the ground, the player rig, a checkpoint, one sleeping moko at its
-	// nest, the boss on its path nodes and a LoadLevelVolume back to the menu. Returns the player.
+	// nest, the boss on its path nodes, the wind and a LoadLevelVolume back to the menu. Returns the player.
 	public static GameObject BuildLevel(string name)
 	{
 		Engine.Reset(name);
@@ -133,6 +134,11 @@ public static class Scenes
 
 		Boss(new Vector3(-40, 0, -40));
 
+		// The wind the console's Q/E cheat jumps ahead; Play Automatically
+		GameObject wind = Make("WindBlow", null, new Vector3(0, 5, 0));
+		Clip(wind, "WindBlow", 10f, true);
+		wind.animation.Play();
+
 		GameObject exit = Make("LevelEnd", null, new Vector3(0, 1, -30));
 		Trigger(exit.AddComponent<BoxCollider>()).size = new Vector3(10, 4, 2);
 		exit.AddComponent<LoadLevelVolume>().scene = MenuScene;
@@ -147,7 +153,7 @@ public static class Scenes
 		player.tag = "Player";
 		player.layer = 8;
 		player.AddComponent<CharacterController>();
-		player.AddComponent<PlayerController>();
+		player.AddComponent<PlayerController>().fatMokoPushForce = 1000f;
 		MokoManager mokos = player.AddComponent<MokoManager>();
 		mokos.mokoPrefab = mokoPrefab;
 		mokos.MokoRotW = 1;
@@ -177,6 +183,13 @@ public static class Scenes
 		console.nyanPrefab.GetComponent<MokoController>().nyan = true;
 		console.nyanPrefab.AddComponent<TrailRenderer>();
 		console.nyanPrefab.AddComponent<nyan>().music = new AudioClip { name = "NyanMusic", length = 4f };
+		console.fatMokoPrefab = FatMoko("FatMoko", Vector3.zero, true);
+		// The ballsofsteel cheat turns it on
+		ThrowVoice throwVoice = player.AddComponent<ThrowVoice>();
+		throwVoice.objectToThrow = Prefab("Ball");
+		throwVoice.objectToThrow.AddComponent<SphereCollider>();
+		throwVoice.objectToThrow.AddComponent<Rigidbody>();
+		throwVoice.enabled = false;
 		player.AddComponent<PlayerInput>();
 		// Breathing, landing, voice, ear ring
 		for (int i = 0; i < 4; i++)
@@ -308,6 +321,35 @@ public static class Scenes
 		GameObject follow = Make("FollowTrigger", moko, Vector3.zero);
 		Trigger(follow.AddComponent<SphereCollider>()).radius = 2f;
 		return moko;
+	}
+
+	// The fat moko, in the scene or as a prefab: a heavy interactable body on layer 13 with its clips,
+	// voice and rolling sources, the Zzz it sleeps under and the eyes child.
+	public static GameObject FatMoko(string name, Vector3 position, bool prefab)
+	{
+		GameObject fat = prefab ? Prefab(name) : Make(name, null, position);
+		fat.layer = 13;
+		fat.AddComponent<SphereCollider>().radius = 1f;
+		fat.AddComponent<Rigidbody>().mass = 100f;
+		Clip(fat, "idle", 1f, true);
+		Clip(fat, "breathing", 1f, true);
+		Clip(fat, "breathingAngry", 1f, true);
+		Clip(fat, "startled", 1f, false);
+		Clip(fat, "roll", 1f, true);
+		Clip(fat, "struggleUp", 1f, false);
+		// Voice, rolling
+		fat.AddComponent<AudioSource>();
+		fat.AddComponent<AudioSource>();
+		fat.AddComponent<FatMokoController>().Zzzzzz = zzz;
+		FatMokoAnimSound voice = fat.AddComponent<FatMokoAnimSound>();
+		voice.idleSounds = new string[] { "sfx_FatMoko_Idle_01", "sfx_FatMoko_Idle_02" };
+		voice.angrySounds = new string[] { "sfx_FatMoko_Angry_01", "sfx_FatMoko_Angry_02" };
+		voice.talkSounds = new string[] { "sfx_FatMoko_Talk_01", "sfx_FatMoko_Talk_02", "sfx_FatMoko_Talk_03" };
+
+		GameObject eyes = Make("Eyes", fat, Vector3.zero);
+		eyes.AddComponent<MeshRenderer>().materials = new Material[] { new Material { name = "FatBody" }, new Material { name = "FatEyes" } };
+		eyes.AddComponent<AnimateTexture>();
+		return fat;
 	}
 
 	// The boss on four path nodes, with the children BossController and BossAnimSound look for.

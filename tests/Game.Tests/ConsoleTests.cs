@@ -139,9 +139,6 @@ public class ConsoleTests
 	public void SpawnPutsAMokoOrAFatMokoTwoUnitsAhead()
 	{
 		GameObject player = Level();
-		GameObject fat = new GameObject("FatMoko");
-		Engine.MakePrefab(fat);
-		player.GetComponent<Console>().fatMokoPrefab = fat;
 		Command("spawn moko");
 		Assert.Equal(2, Object.FindObjectsOfType(typeof(MokoController)).Length);
 		Command("spawn fatmoko");
@@ -162,8 +159,8 @@ public class ConsoleTests
 	public void BallsOfSteelTogglesThrowVoice()
 	{
 		GameObject player = Level();
-		ThrowVoice voice = player.AddComponent<ThrowVoice>();
-		voice.enabled = false;
+		ThrowVoice voice = player.GetComponent<ThrowVoice>();
+		Assert.False(voice.enabled);
 		Command("ballsofsteel");
 		Assert.True(voice.enabled);
 		Command("ballsofsteel");
@@ -218,18 +215,15 @@ public class ConsoleTests
 	[Fact]
 	public void QOrEWithTheCheatKeysJumpsTheWind()
 	{
-		Scenes.BuildLevel("L1_P1a_BAKE");
-		GameObject wind = new GameObject("WindBlow");
-		Animation blow = wind.AddComponent<Animation>();
-		blow.AddClip(new AnimationClip { name = "Blow", length = 10f }, "Blow");
-		Frame();
+		Level();
+		AnimationState blow = GameObject.Find("WindBlow").animation["WindBlow"];
 		Tap(KeyCode.Q);
-		Assert.Equal(0f, blow["Blow"].time);
+		Assert.InRange(blow.time, 0f, 1f);
 		Input.SetKey(KeyCode.LeftControl, true);
 		Input.SetKey(KeyCode.LeftShift, true);
 		Input.SetKey(KeyCode.LeftAlt, true);
 		Tap(KeyCode.E);
-		Assert.Equal(6f, blow["Blow"].time);
+		Assert.InRange(blow.time, 6f, 6.1f);
 	}
 
 	[Fact]
@@ -264,12 +258,8 @@ public class ThrowVoiceTests
 	public void AMousePressPlaysAVoiceAndThrowsTheObject()
 	{
 		GameObject player = Scenes.BuildLevel("L1_P1a_BAKE");
-		GameObject ball = new GameObject("Ball");
-		Engine.MakePrefab(ball);
-		ball.AddComponent<SphereCollider>();
-		ball.AddComponent<Rigidbody>();
-		ThrowVoice voice = player.AddComponent<ThrowVoice>();
-		voice.objectToThrow = ball;
+		ThrowVoice voice = player.GetComponent<ThrowVoice>();
+		voice.enabled = true;
 		Engine.Step(1f / 30f);
 		AudioSource source = Camera.main.GetComponent<AudioSource>();
 		HashSet<string> clips = new HashSet<string>();

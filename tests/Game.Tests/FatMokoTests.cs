@@ -1,44 +1,9 @@
 using UnityEngine;
 using Xunit;
 
-// The fat moko as its scene holds it: a heavy interactable body on layer 13 with its clips, voice and
-// rolling sources, the Zzz it sleeps under and the eyes child.
+// The fat moko's plate and the player's input on it
 static class FatMokoScene
 {
-	public static GameObject Build(Vector3 position)
-	{
-		GameObject zzz = new GameObject("Zzz");
-		Engine.MakePrefab(zzz);
-		zzz.AddComponent<ParticleSystem>();
-
-		GameObject fat = new GameObject("FatMoko");
-		fat.layer = 13;
-		fat.transform.position = position;
-		fat.AddComponent<SphereCollider>().radius = 1f;
-		fat.AddComponent<Rigidbody>().mass = 100f;
-		Animation anim = fat.AddComponent<Animation>();
-		string[] clips = { "idle", "breathing", "breathingAngry", "startled", "roll", "struggleUp" };
-		foreach (string clip in clips)
-		{
-			bool loop = clip != "startled" && clip != "struggleUp";
-			anim.AddClip(new AnimationClip { name = clip, length = 1f, wrapMode = loop ? WrapMode.Loop : WrapMode.Once }, clip);
-		}
-		fat.AddComponent<AudioSource>();
-		fat.AddComponent<AudioSource>();
-		fat.AddComponent<FatMokoController>().Zzzzzz = zzz;
-		FatMokoAnimSound voice = fat.AddComponent<FatMokoAnimSound>();
-		voice.idleSounds = new string[] { "sfx_FatMoko_Idle_01", "sfx_FatMoko_Idle_02" };
-		voice.angrySounds = new string[] { "sfx_FatMoko_Angry_01", "sfx_FatMoko_Angry_02" };
-		voice.talkSounds = new string[] { "sfx_FatMoko_Talk_01", "sfx_FatMoko_Talk_02", "sfx_FatMoko_Talk_03" };
-
-		GameObject eyes = new GameObject("Eyes");
-		eyes.transform.parent = fat.transform;
-		eyes.transform.localPosition = Vector3.zero;
-		eyes.AddComponent<MeshRenderer>().materials = new Material[] { new Material { name = "FatBody" }, new Material { name = "FatEyes" } };
-		eyes.AddComponent<AnimateTexture>();
-		return fat;
-	}
-
 	// A pressure plate whose object is the plate itself, with its sinking animation
 	public static ActivatableObject Plate(Vector3 position)
 	{
@@ -67,8 +32,7 @@ public class FatMokoPushTests
 	public void HoldingInteractRollsTheFatMokoAndLettingGoEndsTheRoll()
 	{
 		GameObject player = Scenes.BuildLevel("Level");
-		player.GetComponent<PlayerController>().fatMokoPushForce = 1000f;
-		GameObject fat = FatMokoScene.Build(new Vector3(0, 1, 3));
+		GameObject fat = Scenes.FatMoko("FatMoko", new Vector3(0, 1, 3), false);
 		FatMokoAnimSound voice = fat.GetComponent<FatMokoAnimSound>();
 		MokoManager mokos = player.GetComponent<MokoManager>();
 		CameraController cam = Camera.main.GetComponent<CameraController>();
@@ -104,9 +68,8 @@ public class FatMokoPushTests
 	[Fact]
 	public void PushBlinksAddsForceOnlyWhileSlowAndEndsOutOfReach()
 	{
-		GameObject player = Scenes.BuildLevel("Level");
-		player.GetComponent<PlayerController>().fatMokoPushForce = 1000f;
-		GameObject fat = FatMokoScene.Build(new Vector3(0, 1, 3));
+		Scenes.BuildLevel("Level");
+		GameObject fat = Scenes.FatMoko("FatMoko", new Vector3(0, 1, 3), false);
 		FatMokoAnimSound voice = fat.GetComponent<FatMokoAnimSound>();
 		CameraController cam = Camera.main.GetComponent<CameraController>();
 		Engine.Run(0.5f);
@@ -149,8 +112,7 @@ public class FatMokoPlateTests
 	public void FatMokoRolledOntoAPlateSettlesAngryAndActivatesIt()
 	{
 		GameObject player = Scenes.BuildLevel("Level");
-		player.GetComponent<PlayerController>().fatMokoPushForce = 1000f;
-		GameObject fat = FatMokoScene.Build(new Vector3(4, 1, 3));
+		GameObject fat = Scenes.FatMoko("FatMoko", new Vector3(4, 1, 3), false);
 		player.transform.position = new Vector3(4, 1, 0);
 		ActivatableObject plate = FatMokoScene.Plate(new Vector3(4, 1, 5.5f));
 		FatMokoAnimSound voice = fat.GetComponent<FatMokoAnimSound>();
@@ -182,10 +144,9 @@ public class FatMokoPlateTests
 	public void FrozenFatMokoCannotBePushedAndKeepsThePlate()
 	{
 		GameObject player = Scenes.BuildLevel("Level");
-		player.GetComponent<PlayerController>().fatMokoPushForce = 1000f;
 		player.transform.position = new Vector3(4, 1, 0);
 		ActivatableObject plate = FatMokoScene.Plate(new Vector3(4, 1, 5.5f));
-		GameObject fat = FatMokoScene.Build(new Vector3(4, 1, 5.5f));
+		GameObject fat = Scenes.FatMoko("FatMoko", new Vector3(4, 1, 5.5f), false);
 		FatMokoAnimSound voice = fat.GetComponent<FatMokoAnimSound>();
 		CameraController cam = Camera.main.GetComponent<CameraController>();
 		Engine.Run(1f);
