@@ -58,7 +58,7 @@ public class ControlsMenu : BaseGUI {
 
         if (opacity >= 0.999f)
 		{
-			if(Input.GetButtonDown("ControllerMenuSelect"))
+			if(Input.GetButtonDown("ControllerMenuSelect") && !ControllerMenuInputNav.usingController)
 			{
 				HandleClick();
 			}else if(Input.GetButtonDown("ControllerMenuBack"))

@@ -491,7 +491,8 @@ public class MenuPadTests
 		Assert.True(MenuScene.Drawn("ctrl_invertX"));
 		MenuScene.Press("ControllerMenuSelect");
 		Assert.True(MainMenu.invertX);
-		Assert.False(ControlsMenu.isMouseKeyboard);
+		// Select acts on the highlighted box only; the image stays
+		Assert.True(ControlsMenu.isMouseKeyboard);
 		MenuScene.Press("ControllerMenuBack");
 		Engine.Run(1.2f);
 		Assert.Equal(1f, main.opacity);
