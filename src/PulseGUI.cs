@@ -348,7 +348,7 @@ public class PulseGUI : MonoBehaviour
 
             if (showControls)
             {
-                if (Input.GetMouseButtonUp(0) || Input.GetButtonDown("ControllerMenuSelect"))
+                if (Input.GetMouseButtonUp(0) || (Input.GetButtonDown("ControllerMenuSelect") && !ControllerMenuInputNav.usingController))
                 {
                     ControlsMenu.isMouseKeyboard = !ControlsMenu.isMouseKeyboard;
                     audioArray[2].pitch = tingPitch;

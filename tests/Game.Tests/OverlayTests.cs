@@ -232,6 +232,29 @@ public class OverlayPauseTests
 		Engine.Run(0.1f);
 		MainMenu.invertY = false;
 	}
+
+	[Fact]
+	public void PadSelectOnControlsAndOnAnInvertLeavesTheControlsImage()
+	{
+		MainMenu.invertX = false;
+		ControlsMenu.isMouseKeyboard = true;
+		Overlay.Level();
+		Overlay.Tap(KeyCode.Escape);
+		for (int i = 0; i < 3; i++)
+		{
+			Input.SetAxis("ControllerMenuY", 1f);
+			Engine.Step(Overlay.Frame);
+			Input.SetAxis("ControllerMenuY", 0f);
+			Engine.Step(Overlay.Frame);
+		}
+		Assert.True(Overlay.Drawn("button ctrl_controlsStyle \"\""));
+		MenuScene.Press("ControllerMenuSelect");
+		Assert.True(Overlay.Drawn("texture controlsPC"));
+		MenuScene.Press("ControllerMenuSelect");
+		Assert.True(MainMenu.invertX);
+		Assert.True(ControlsMenu.isMouseKeyboard);
+		MainMenu.invertX = false;
+	}
 }
 
 // G3: the noise meter and the crosshair on PulseGUI
