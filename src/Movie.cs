@@ -40,7 +40,7 @@ public class Movie : BaseGUI
 
     void Update()
     {
-        if(!movie.isPlaying)
+        if(!movie || !movie.isPlaying)
         {
             MainMenu.instance.isMoviePlaying = false;
             gameObject.renderer.enabled = false;

@@ -97,6 +97,16 @@ public class MenuMovieTests
 		Engine.Step(MenuScene.Frame);
 		Assert.InRange(main.sourceAnim.animation["MainMenuSourceIn"].time, 9f, 9.1f);
 	}
+
+	[Fact]
+	public void WithoutAMovieTextureTheMenuDrawsAtOnce()
+	{
+		MainMenu main = MenuScene.Build();
+		GameObject.Find("Movie").renderer.material.mainTexture = new Texture2D(1280, 720);
+		Engine.Run(0.1f);
+		Assert.False(main.isMoviePlaying);
+		Assert.True(MenuScene.Drawn("playStyle"));
+	}
 }
 
 // A2: the main menu's buttons: ting, source animation, pulse, stats, and the screen they fade to.
