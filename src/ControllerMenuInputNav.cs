@@ -39,7 +39,7 @@ public class ControllerMenuInputNav : MonoBehaviour {
 		if(isInGame) return;
 		_controllerDown = false;
 		_controllerUp = false;
-		if((Input.GetAxis("MouseMenuX") != 0 && Input.GetAxis("MouseMenuY") != 0))
+		if((Input.GetAxis("MouseMenuX") != 0 || Input.GetAxis("MouseMenuY") != 0))
 		{
 			_usingController = false;
 			controllerSelectTimer = -1;
