@@ -160,7 +160,7 @@ public class Console : MonoBehaviour {
 				case "tp":
 				case "tele":
 				case "teleport":
-					string place = splitCommand[1];
+					string place = splitCommand.Length > 1 ? splitCommand[1] : string.Empty;
 					try
 					{
 						// A numeric place such as "tp 2" moves the player to checkpoint 2; any
