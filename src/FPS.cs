@@ -18,6 +18,9 @@ public class FPS : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		// While the game is paused (time scale 0) no time passes, so the frame is not counted.
+		if(Time.deltaTime <= 0)
+			return;
 		timer -= Time.deltaTime;
 		fps += 1.0f / Time.deltaTime;
 		frameCount++;
