@@ -103,6 +103,7 @@ public class OnScreenTextOverlay : MonoBehaviour
 			fadingIn = false;
 			maxFadeTime = fadeOutTime;
 			fadeTimer = maxFadeTime;
+			lastTime = Time.realtimeSinceStartup;
 			displayOn = !displayOn;
 		}
 		if (collectedInt > collectableTextures.Length - 1) {
@@ -138,7 +139,7 @@ public class OnScreenTextOverlay : MonoBehaviour
 	
 	void OnGUI()
 	{
-		if(displayOn)
+		if(displayOn || fadeTimer > 0)
 		{
 			if((Screen.height != lastHeight || Screen.width != lastWidth)) 
 			{

@@ -337,10 +337,11 @@ public class OverlayCollectableTests
 		Assert.True(Overlay.Drawn("button First \"\""));
 		Assert.Equal("Note0", first.GetComponent<OnScreenTextOverlay>().mainStyle.normal.background.name);
 
+		// Escape closes it after its fade-out; a second Escape does nothing more
 		Overlay.Tap(KeyCode.Escape);
-		Assert.False(Overlay.Drawn("button First \"\""));
 		Overlay.Tap(KeyCode.Escape);
 		Engine.Run(1.1f);
+		Assert.False(Overlay.Drawn("button First \"\""));
 		Assert.True(first == null);
 
 		Overlay.Move(player, new Vector3(0, 1, 10));
