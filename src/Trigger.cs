@@ -57,7 +57,8 @@ public class Trigger : MonoBehaviour
 		if(triggerType == eTriggerType.Trigger)
 		{
 			if((isPlayerOnly && other.GetComponent<PlayerController>()) ||
-				(isBossOnly && other.GetComponent<BossController>()))
+				(isBossOnly && other.GetComponent<BossController>()) ||
+				(!isPlayerOnly && !isBossOnly))
 			{
 				activatable.StartActivate();
 				if(isOnceOnly)

@@ -86,9 +86,11 @@ public class ActivationTests
 	public void TriggerModesAndSwitchesDecideWhoActivates()
 	{
 		Level();
-		// Trigger mode: the player-only one ignores the boss, the boss-only one the player
+		// Trigger mode: the player-only one ignores the boss, the boss-only one the player; one for anyone takes the boss
 		ActivatableObject forPlayer = Activatable("ForPlayer", new Vector3(-30, 1, 20), true);
 		AddTrigger(forPlayer, Trigger.eTriggerType.Trigger, true, false, false);
+		ActivatableObject forAnyone = Activatable("ForAnyone", new Vector3(-30, 1, 30), true);
+		AddTrigger(forAnyone, Trigger.eTriggerType.Trigger, false, false, false);
 		ActivatableObject forBoss = Activatable("ForBoss", new Vector3(4, 1, 3), true);
 		AddTrigger(forBoss, Trigger.eTriggerType.Trigger, false, true, false);
 		// Collide mode: a falling moko sets off the one for anyone, not the boss-only one nor a trigger-mode one
@@ -108,6 +110,8 @@ public class ActivationTests
 		BossVisits(forBoss.transform.position);
 		Assert.True(forBoss.isActivated());
 		Assert.True(forBoss.collider.enabled);
+		BossVisits(forAnyone.transform.position);
+		Assert.True(forAnyone.isActivated());
 
 		GameObject moko = GameObject.Find("Moko");
 		foreach (ActivatableObject box in new ActivatableObject[] { anyone, bossBox, triggerBox })
