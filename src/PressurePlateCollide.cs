@@ -75,8 +75,9 @@ public class PressurePlateCollide : MonoBehaviour {
 		PlayerController mokoScript = other.transform.GetComponent<PlayerController>();
 		
 		//Turn off fat moko alone...
-		if(fatMokoScript && !bossOnly && !fatMokoSound.animateTexture.isAnimating && !fatMokoOnly){
+		if(fatMokoScript && !bossOnly && !fatMokoSound.animateTexture.isAnimating && fatMokoOnly){
 			fatMokoSound.activating = false;
+			fatMokoOnly = false;
 			objectToActivate.Deactivate();
 			fatMokoSound.CloseEyesGrumpy();
 		}

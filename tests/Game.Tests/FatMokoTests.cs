@@ -141,6 +141,22 @@ public class FatMokoPlateTests
 	}
 
 	[Fact]
+	public void FatMokoRollingOverAPlateReleasesItAsItLeaves()
+	{
+		Scenes.BuildLevel("Level");
+		ActivatableObject plate = FatMokoScene.Plate(new Vector3(4, 1, 5.5f));
+		GameObject fat = Scenes.FatMoko("FatMoko", new Vector3(4, 1, 2), false);
+		Engine.Run(0.5f);
+
+		// Too fast to settle, it rolls over the plate and off the far side
+		fat.rigidbody.velocity = new Vector3(0, 0, 2.5f);
+		Engine.Run(1f);
+		Assert.True(plate.isActivated());
+		Engine.Run(1.5f);
+		Assert.False(plate.isActivated());
+	}
+
+	[Fact]
 	public void FrozenFatMokoCannotBePushedAndKeepsThePlate()
 	{
 		GameObject player = Scenes.BuildLevel("Level");
