@@ -37,7 +37,7 @@ public class AnimateSprite : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (openEyes)
+        if (openEyes && i > 5)
         {
             endOfTimer = 1.0f;
         }
@@ -150,13 +150,13 @@ public class AnimateSprite : MonoBehaviour
             if (opening)
             {
                 xSpriteMap = 0.0f;
-                ySpriteMap += 0.25f;
+                ySpriteMap -= 0.25f;
             }
                
             if (!opening)
             {
                 xSpriteMap = 0.0f;
-                ySpriteMap -= 0.25f;
+                ySpriteMap += 0.25f;
             }
 
             myRenderer.material.SetTextureOffset("_MainTex", new Vector2(xSpriteMap, ySpriteMap));

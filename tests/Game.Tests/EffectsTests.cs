@@ -81,6 +81,27 @@ public class TextureAnimationTests
 	}
 
 	[Fact]
+	public void AnimateSpriteOpensTheEyesInStepsAndStaysOpen()
+	{
+		Engine.Reset("Level");
+		AnimateSprite sprite = Sheet("Eyes").AddComponent<AnimateSprite>();
+		Engine.Step(1f / 30f);
+		List<Vector2> seen = new List<Vector2>();
+		for (int i = 0; i < 80; i++)
+		{
+			sprite.OpenEyes();
+			Engine.Step(1f / 30f);
+			Vector2 offset = sprite.renderer.material.GetTextureOffset("_MainTex");
+			if (seen.Count == 0 || seen[seen.Count - 1] != offset)
+			{
+				seen.Add(offset);
+			}
+		}
+		Assert.Equal(new[] { Vector2.zero, new Vector2(0.25f, 0.75f), new Vector2(0.5f, 0.75f), new Vector2(0.75f, 0.75f),
+			new Vector2(0, 0.5f), new Vector2(0.25f, 0.5f), new Vector2(0.5f, 0.5f) }, seen);
+	}
+
+	[Fact]
 	public void RiversScrollTexturesFlipAndParticlesSwapMaterials()
 	{
 		Engine.Reset("Level");
