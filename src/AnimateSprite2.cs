@@ -112,13 +112,13 @@ public class AnimateSprite2 : MonoBehaviour {
             if (opening)
             {
                 textureOffset.x = 0.0f;
-                textureOffset.y += 0.25f;
+                textureOffset.y -= 0.25f;
             }
 
             if (!opening)
             {
                 textureOffset.x = 0.0f;
-                textureOffset.y -= 0.25f;
+                textureOffset.y += 0.25f;
             }
 
             renderer.material.SetTextureOffset("_MainTex", new Vector2(textureOffset.x, textureOffset.y));
