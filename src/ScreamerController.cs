@@ -39,6 +39,7 @@ public class ScreamerController : MonoBehaviour {
         {
             enabled = false;
             Debug.LogError(name + "has no animateSprite2script, required!");
+            return;
         }
 
         if (!activateObjectScript)
