@@ -353,6 +353,7 @@ public class MokoAnimSound : MonoBehaviour {
 			}
 	
 			lastBounceIndex = index;
+			SoundManager.instance.PlayClip(bounceSounds[index], mokoController.audioArray[2], 1f, 5f, 1f, 1f, 128);
 		}
 	}
 	

@@ -236,6 +236,7 @@ public class MokoThrowTests
 
 		List<AudioSource> bounces = MokoLevel.Listen(3.2f, "sfx_Moko_HitSurface_");
 		Assert.StartsWith("sfx_Moko_HitSurface_dirtgrass_", Assert.Single(bounces).clip.name);
+		Assert.StartsWith("sfx_Moko_HitSurface_reaction_", moko.audioArray[2].clip.name);
 		Assert.Equal(State.Following, moko.state);
 		Assert.True(Vector3.Distance(moko.transform.position, player.transform.position) > 20);
 
