@@ -890,7 +890,7 @@ public class MokoController : MonoBehaviour
 					smallAmountPlayerSound = false;
 				}
 			}
-			else
+			else if(ThreatTracker.instance.alertLevel != ThreatTracker.alertLevelOptions.Alerted)
 				eyesIndex = originalEyes;
 			
 			if((ThreatTracker.instance.threat >= ThreatTracker.instance.currentThreatThreshold-currentThreatThreshholdMod) && !ThreatTracker.instance.inNoThreat && ThreatTracker.instance.alertLevel == ThreatTracker.alertLevelOptions.Idle)
@@ -904,7 +904,7 @@ public class MokoController : MonoBehaviour
 				}
 			}
 			
-			if((ThreatTracker.instance.threat >= ThreatTracker.instance.currentThreatThreshold-currentThreatThreshholdMod)  && ThreatTracker.instance.alertLevel == ThreatTracker.alertLevelOptions.Idle)
+			if((ThreatTracker.instance.threat >= ThreatTracker.instance.currentThreatThreshold-currentThreatThreshholdMod)  && ThreatTracker.instance.inNoThreat && ThreatTracker.instance.alertLevel == ThreatTracker.alertLevelOptions.Idle)
 			{
 				eyesIndex = originalEyes;
 				smallAmountPlayerSound = true;

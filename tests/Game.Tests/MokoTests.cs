@@ -212,6 +212,45 @@ public class MokoFollowTests
 		Assert.Equal(new Vector2(0.8f, 0.1666666f), heldEyes.GetTextureOffset("_MainTex"));
 		Assert.StartsWith("sfx_Moko_Vox_Heavy_", held.audioArray[0].clip.name);
 	}
+
+	// A sound for the threat or the boss, played once where it is put, at full range from the start
+	static void Sound(Vector3 position, float range, bool alertsBoss)
+	{
+		GameObject go = new GameObject("Sound");
+		go.transform.position = position;
+		OPSSource source = go.AddComponent<OPSSource>();
+		source.peakSoundRangeMin = range * 0.5f;
+		source.peakSoundRangeMax = range;
+		source.alertsBoss = alertsBoss;
+		source.destroyOnEnd = true;
+		source.functionInType = OPSSource.eFunctionInEnum.FadeIn;
+		go.AddComponent<OPSTrigger>().triggerType = OPSTrigger.eTriggerTypeOptions.Spawned;
+	}
+
+	[Fact]
+	public void EyesFrightenAtThreatNearTheChaseThresholdAndWatchAnAlertedBoss()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoLevel.WalkToMoko();
+		MokoController other = MokoLevel.Follower(player);
+
+		// Loud surroundings that do not alert the boss
+		Sound(player.transform.position, 80f, false);
+		Engine.Run(1f);
+		Assert.True(ThreatTracker.instance.threat >= ThreatTracker.instance.currentThreatThreshold - other.currentThreatThreshholdMod);
+		Assert.Equal(ThreatTracker.alertLevelOptions.Idle, ThreatTracker.instance.alertLevel);
+		Assert.Equal(9, other.eyesIndex);
+
+		// A noise by the boss sends it there: watchful eyes while it is alerted
+		Sound(new Vector3(-45, 0.5f, -35), 20f, true);
+		for (int i = 0; i < 90 && ThreatTracker.instance.alertLevel != ThreatTracker.alertLevelOptions.Alerted; i++)
+		{
+			Engine.Step(MokoLevel.Frame);
+		}
+		Engine.Run(0.5f);
+		Assert.Equal(ThreatTracker.alertLevelOptions.Alerted, ThreatTracker.instance.alertLevel);
+		Assert.Equal(7, other.eyesIndex);
+	}
 }
 
 // C2: Interact with nothing activatable in view throws the held moko; it bounces with the surface's
