@@ -346,6 +346,7 @@ public class MokoController : MonoBehaviour
 			//Play the Z Zz particle system when in idle state.
 				if(Zzzzzz)
 				{
+					if(zParticle) Destroy(zParticle);
 					zParticle = Instantiate(Zzzzzz, transform.position + new Vector3(0f,1,0), zQuaternion) as GameObject;
 					zParticle.transform.parent = transform;
 				}
