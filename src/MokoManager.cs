@@ -186,9 +186,10 @@ public class MokoManager : MonoBehaviour
 			if (Physics.Raycast(ray, out hit, activateRange,layerMask))
 			{
 				ActivatableObject activatableObject = hit.transform.gameObject.GetComponent<ActivatableObject>();
-				fatMokoController = hit.transform.gameObject.GetComponent<FatMokoController>();
+				FatMokoController hitFatMoko = hit.transform.gameObject.GetComponent<FatMokoController>();
 				
-				if(fatMokoController){
+				if(hitFatMoko){
+					fatMokoController = hitFatMoko;
 					fatMoko = fatMokoController.rigidbody;
 					fatMokoController.fatMokoLookedAt = true;
 				}

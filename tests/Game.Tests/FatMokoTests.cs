@@ -102,6 +102,27 @@ public class FatMokoPushTests
 		Assert.False(voice.blinkNow);
 		Assert.False(voice.audioArray[1].isPlaying);
 	}
+
+	[Fact]
+	public void AfterTheFatMokoAndALeverInteractStillThrowsOnceLookingAway()
+	{
+		GameObject player = MokoLevel.Build();
+		MokoController moko = MokoLevel.WalkToMoko();
+		Scenes.FatMoko("FatMoko", player.transform.position + new Vector3(0, 0, 3), false);
+		Engine.Step(MokoLevel.Frame);
+		MokoLevel.Press("Interact");
+
+		// Looks away, then uses a lever on the same layer, then looks away again
+		player.transform.position += new Vector3(20, 0, 0);
+		Engine.Step(MokoLevel.Frame);
+		ActivatableObject lever = MokoLevel.Box("Lever", player.transform.position + new Vector3(0, 0.7f, 2.5f), new Vector3(1, 1, 0.5f), 13).AddComponent<ActivatableObject>();
+		MokoLevel.Press("Interact");
+		Assert.True(lever.isActivated());
+		player.transform.position += new Vector3(20, 0, 0);
+		Engine.Step(MokoLevel.Frame);
+		MokoLevel.Press("Interact");
+		Assert.Equal(MokoController.eStateOptions.Thrown, moko.state);
+	}
 }
 
 // D2: the fat moko rolled onto a plate settles on its centre, turns angry and frozen, and the plate's
