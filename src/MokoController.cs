@@ -346,6 +346,7 @@ public class MokoController : MonoBehaviour
 			//Play the Z Zz particle system when in idle state.
 				if(Zzzzzz)
 				{
+					if(zParticle) Destroy(zParticle);
 					zParticle = Instantiate(Zzzzzz, transform.position + new Vector3(0f,1,0), zQuaternion) as GameObject;
 					zParticle.transform.parent = transform;
 				}
@@ -890,7 +891,7 @@ public class MokoController : MonoBehaviour
 					smallAmountPlayerSound = false;
 				}
 			}
-			else
+			else if(ThreatTracker.instance.alertLevel != ThreatTracker.alertLevelOptions.Alerted)
 				eyesIndex = originalEyes;
 			
 			if((ThreatTracker.instance.threat >= ThreatTracker.instance.currentThreatThreshold-currentThreatThreshholdMod) && !ThreatTracker.instance.inNoThreat && ThreatTracker.instance.alertLevel == ThreatTracker.alertLevelOptions.Idle)
@@ -904,7 +905,7 @@ public class MokoController : MonoBehaviour
 				}
 			}
 			
-			if((ThreatTracker.instance.threat >= ThreatTracker.instance.currentThreatThreshold-currentThreatThreshholdMod)  && ThreatTracker.instance.alertLevel == ThreatTracker.alertLevelOptions.Idle)
+			if((ThreatTracker.instance.threat >= ThreatTracker.instance.currentThreatThreshold-currentThreatThreshholdMod)  && ThreatTracker.instance.inNoThreat && ThreatTracker.instance.alertLevel == ThreatTracker.alertLevelOptions.Idle)
 			{
 				eyesIndex = originalEyes;
 				smallAmountPlayerSound = true;
