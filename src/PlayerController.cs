@@ -412,8 +412,8 @@ public class PlayerController : MonoBehaviour
             }
 
             // Jumping checks the controller's own grounded flag, and each jump costs
-            // sprintTimeReducedOnJump of stamina.
-            if (Input.GetButton("Jump") && myController.isGrounded)
+            // sprintTimeReducedOnJump of stamina. A stunned player cannot jump.
+            if (Input.GetButton("Jump") && myController.isGrounded && movementState != eMovementStateOptions.Incapacitated)
             {
                 ySpeed = jumpSpeed;
                 sprintTimer -= sprintTimeReducedOnJump;

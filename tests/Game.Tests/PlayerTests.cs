@@ -338,6 +338,11 @@ public class PlayerHurtTests
 		Rig.pc.TakeDamage(Vector3.forward);
 		Engine.Step(0.1f);
 		Assert.Equal(PlayerController.eMovementStateOptions.Incapacitated, Rig.pc.movementState);
+		// Stunned, Jump is ignored and costs no stamina
+		float stamina = (float)Rig.Field(Rig.pc, "sprintTimer");
+		Rig.Press("Jump");
+		Assert.Equal(1f, Rig.player.transform.position.y, 2);
+		Assert.Equal(stamina, (float)Rig.Field(Rig.pc, "sprintTimer"));
 		Assert.Contains("texture redFlashTx", GUI.drawn);
 		Assert.Contains("texture vignetteTx", GUI.drawn);
 		Engine.Run(0.3f, 0.1f);
