@@ -305,6 +305,7 @@ public class CameraController : MonoBehaviour
 		//Plant footstep and other stuff
 		if (stepNow)
 		{
+			stepNow = false;
             //get on with it
             if (!hasSteppedThisBob)
             {

@@ -232,11 +232,18 @@ public class PlayerCameraTests
 				Object.Destroy(print);
 			}
 		}
+		int steps = 0;
 		for (int i = 0; i < 30; i++)
 		{
 			Engine.Step(1f / 30f);
 			low = Mathf.Min(low, Rig.cam.transform.localPosition.y);
 			high = Mathf.Max(high, Rig.cam.transform.localPosition.y);
+			// Each step lands mid-bob, at the dip
+			if (Rig.Ranges("PlayerFootstep[NO_BOSS]").Length > steps)
+			{
+				steps++;
+				Assert.True(Rig.cam.transform.localPosition.y < -0.03f);
+			}
 		}
 		Input.SetAxis("Vertical", 0);
 		// The walk curve dips 0.06
