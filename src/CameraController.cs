@@ -421,12 +421,11 @@ public class CameraController : MonoBehaviour
 			}
 
 			if (!silent) PlayFootstepSound ();
+			if (pulseGUI && !silent) pulseGUI.HearSound(feet[currentFoot].GetComponent<OPSSource>().peakSoundRangeMax);
 		}
 
 		currentFoot++;
 		if (currentFoot >= feet.Length) currentFoot = 0;
-
-		if (pulseGUI && !silent) pulseGUI.HearSound(feet[currentFoot].GetComponent<OPSSource>().peakSoundRangeMax);
 	}
 
 	private void PlayFootstepSound()
