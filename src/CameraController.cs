@@ -593,17 +593,17 @@ public class CameraController : MonoBehaviour
         {
             if (playerController.movementState == PlayerController.eMovementStateOptions.Sprinting)
             {
-                currentBobSpeed = currentBobDuration / bobSprint.keys[bobSprint.length - 1].time - bobSprint.keys[0].time;
+                currentBobSpeed = currentBobDuration / (bobSprint.keys[bobSprint.length - 1].time - bobSprint.keys[0].time);
             }
             else
             {
                 if (playerController.movementState == PlayerController.eMovementStateOptions.Walking)
                 {
-                    currentBobSpeed = currentBobDuration / bobWalk.keys[bobWalk.length - 1].time - bobWalk.keys[0].time;
+                    currentBobSpeed = currentBobDuration / (bobWalk.keys[bobWalk.length - 1].time - bobWalk.keys[0].time);
                 }
                 else
                 {
-                    currentBobSpeed = currentBobDuration / bobStand.keys[bobStand.length - 1].time - bobStand.keys[0].time;
+                    currentBobSpeed = currentBobDuration / (bobStand.keys[bobStand.length - 1].time - bobStand.keys[0].time);
                 }
             }
 
