@@ -54,7 +54,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (dirtFootstepsSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,dirtFootstepsSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,dirtFootstepsSounds.Length);
 			if(index == lastDirtFootstepsIndex)
 				index = (++index>= dirtFootstepsSounds.Length)?0:index;
 			lastDirtFootstepsIndex = index;
@@ -67,7 +67,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (dirtFootstepsRSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,dirtFootstepsRSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,dirtFootstepsRSounds.Length);
 			if(index == lastDirtFootstepsRIndex)
 				index = (++index>= dirtFootstepsRSounds.Length)?0:index;
 			lastDirtFootstepsRIndex = index;
@@ -81,7 +81,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (rockFootstepsSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,rockFootstepsSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,rockFootstepsSounds.Length);
 			if(index == lastRockFootstepsIndex)
 				index = (++index>= rockFootstepsSounds.Length)?0:index;
 			lastRockFootstepsIndex = index;
@@ -94,7 +94,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (rockFootstepsRSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,rockFootstepsRSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,rockFootstepsRSounds.Length);
 			if(index == lastRockFootstepsRIndex)
 				index = (++index>= rockFootstepsRSounds.Length)?0:index;
 			lastRockFootstepsRIndex = index;
@@ -108,7 +108,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (woodFoodstepsSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,woodFoodstepsSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,woodFoodstepsSounds.Length);
 			if(index == lastWoodFoodstepsIndex)
 				index = (++index>= woodFoodstepsSounds.Length)?0:index;
 			lastWoodFoodstepsIndex = index;
@@ -121,7 +121,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (woodFoodstepsRSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,woodFoodstepsRSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,woodFoodstepsRSounds.Length);
 			if(index == lastWoodFoodstepsRIndex)
 				index = (++index>= woodFoodstepsRSounds.Length)?0:index;
 			lastWoodFoodstepsRIndex = index;
@@ -135,7 +135,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (leavesFootstepsSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,leavesFootstepsSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,leavesFootstepsSounds.Length);
 			if(index == lastLeavesFootstepsIndex)
 				index = (++index>= leavesFootstepsSounds.Length)?0:index;
 			lastLeavesFootstepsIndex = index;
@@ -148,7 +148,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (leavesFootstepsRSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,leavesFootstepsRSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,leavesFootstepsRSounds.Length);
 			if(index == lastLeavesFootstepsRIndex)
 				index = (++index>= leavesFootstepsRSounds.Length)?0:index;
 			lastLeavesFootstepsRIndex = index;
@@ -162,7 +162,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (dirtRunstepsSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,dirtRunstepsSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,dirtRunstepsSounds.Length);
 			if(index == lastDirtRunstepsIndex)
 				index = (++index>= dirtRunstepsSounds.Length)?0:index;
 			lastDirtRunstepsIndex = index;
@@ -175,7 +175,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (dirtRunstepsRSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,dirtRunstepsRSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,dirtRunstepsRSounds.Length);
 			if(index == lastDirtRunstepsRIndex)
 				index = (++index>= dirtRunstepsRSounds.Length)?0:index;
 			lastDirtRunstepsRIndex = index;
@@ -189,7 +189,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (rockRunstepsSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,rockRunstepsSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,rockRunstepsSounds.Length);
 			if(index == lastRockRunstepsIndex)
 				index = (++index>= rockRunstepsSounds.Length)?0:index;
 			lastRockRunstepsIndex = index;
@@ -202,7 +202,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (rockRunstepsRSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,rockRunstepsRSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,rockRunstepsRSounds.Length);
 			if(index == lastRockRunstepsRIndex)
 				index = (++index>= rockRunstepsRSounds.Length)?0:index;
 			lastRockRunstepsRIndex = index;
@@ -216,7 +216,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (woodRunstepsSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,woodRunstepsSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,woodRunstepsSounds.Length);
 			if(index == lastWoodRunstepsIndex)
 				index = (++index>= woodRunstepsSounds.Length)?0:index;
 			lastWoodRunstepsIndex = index;
@@ -229,7 +229,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (woodRunstepsRSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,woodRunstepsRSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,woodRunstepsRSounds.Length);
 			if(index == lastWoodRunstepsRIndex)
 				index = (++index>= woodRunstepsRSounds.Length)?0:index;
 			lastWoodRunstepsRIndex = index;
@@ -243,7 +243,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (leavesRunstepsSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,leavesRunstepsSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,leavesRunstepsSounds.Length);
 			if(index == lastLeavesRunstepsIndex)
 				index = (++index>= leavesRunstepsSounds.Length)?0:index;
 			lastLeavesRunstepsIndex = index;
@@ -256,7 +256,7 @@ public class EnvironmentAnimSound : MonoBehaviour {
 	{
 		if (leavesRunstepsRSounds.Length > 0)
 		{	
-			int index = UnityEngine.Random.Range(0,leavesRunstepsRSounds.Length-1);
+			int index = UnityEngine.Random.Range(0,leavesRunstepsRSounds.Length);
 			if(index == lastLeavesRunstepsRIndex)
 				index = (++index>= leavesRunstepsRSounds.Length)?0:index;
 			lastLeavesRunstepsRIndex = index;
