@@ -79,7 +79,7 @@ public class LoadLevelVolume : MonoBehaviour {
 	{
 		while(delay > 0){
 			delay -= Time.deltaTime;
-			yield return new WaitForSeconds(0.1f);
+			yield return null;
 		}
 
 		if(fadeTime == 0)

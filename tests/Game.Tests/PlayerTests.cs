@@ -505,6 +505,7 @@ public class PlayerLevelFlowTests
 		Rig.Level();
 		LoadLevelVolume end = GameObject.Find("LevelEnd").GetComponent<LoadLevelVolume>();
 		end.endSequence = true;
+		end.delay = 1f;
 		Engine.Run(3f);
 		end.scene = "L2";
 		GameObject gear = new GameObject("GearLoad");
@@ -517,7 +518,12 @@ public class PlayerLevelFlowTests
 		Assert.False(gear);
 		Assert.True(theEnd.renderer.enabled);
 		Assert.False(end.collider.enabled);
-		Engine.Run(1.8f);
+		// The fade out starts after the delay
+		Engine.Run(0.9f);
+		Assert.DoesNotContain("texture TahuRT", GUI.drawn);
+		Engine.Run(0.2f);
+		Assert.Contains("texture TahuRT", GUI.drawn);
+		Engine.Run(1.6f);
 		Assert.Null(Engine.levelRequested);
 		Engine.Run(0.5f);
 		Assert.Equal("L2", Engine.levelRequested);
