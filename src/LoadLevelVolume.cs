@@ -52,10 +52,9 @@ public class LoadLevelVolume : MonoBehaviour {
 						{
 							theEnd.gameObject.renderer.enabled = true;
 						}
-
-						collider.enabled = false;
 					}
 
+					collider.enabled = false;
 					StartCoroutine("StartDelay");
 					StartCoroutine("WaitForLoad");
 				}
