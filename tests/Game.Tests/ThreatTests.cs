@@ -70,9 +70,10 @@ public class ThreatTests
 		Assert.InRange(tracker.threat - calm, 15.9f, 16.1f);
 		player.GetComponent<PlayerController>().TakeDamage(Vector3.zero);
 		Assert.Equal(calm, tracker.threat, 3);
-		// A boost given after the hit lasts its full time: the cleared ones take nothing back
+		// A boost given after the hit lasts its full time: the cleared ones take nothing back (read once
+		// the footstep the stunned player plants mid-bob has risen in full)
 		Land(player);
-		Engine.Run(2.5f, 0.1f);
+		Engine.Run(2.8f, 0.1f);
 		float boosted = tracker.threat;
 		Engine.Run(1f, 0.1f);
 		Assert.InRange(boosted - tracker.threat, 7.9f, 8.1f);
