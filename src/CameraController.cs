@@ -305,6 +305,7 @@ public class CameraController : MonoBehaviour
 		//Plant footstep and other stuff
 		if (stepNow)
 		{
+			stepNow = false;
             //get on with it
             if (!hasSteppedThisBob)
             {
@@ -420,12 +421,11 @@ public class CameraController : MonoBehaviour
 			}
 
 			if (!silent) PlayFootstepSound ();
+			if (pulseGUI && !silent) pulseGUI.HearSound(feet[currentFoot].GetComponent<OPSSource>().peakSoundRangeMax);
 		}
 
 		currentFoot++;
 		if (currentFoot >= feet.Length) currentFoot = 0;
-
-		if (pulseGUI && !silent) pulseGUI.HearSound(feet[currentFoot].GetComponent<OPSSource>().peakSoundRangeMax);
 	}
 
 	private void PlayFootstepSound()
@@ -593,17 +593,17 @@ public class CameraController : MonoBehaviour
         {
             if (playerController.movementState == PlayerController.eMovementStateOptions.Sprinting)
             {
-                currentBobSpeed = currentBobDuration / bobSprint.keys[bobSprint.length - 1].time - bobSprint.keys[0].time;
+                currentBobSpeed = currentBobDuration / (bobSprint.keys[bobSprint.length - 1].time - bobSprint.keys[0].time);
             }
             else
             {
                 if (playerController.movementState == PlayerController.eMovementStateOptions.Walking)
                 {
-                    currentBobSpeed = currentBobDuration / bobWalk.keys[bobWalk.length - 1].time - bobWalk.keys[0].time;
+                    currentBobSpeed = currentBobDuration / (bobWalk.keys[bobWalk.length - 1].time - bobWalk.keys[0].time);
                 }
                 else
                 {
-                    currentBobSpeed = currentBobDuration / bobStand.keys[bobStand.length - 1].time - bobStand.keys[0].time;
+                    currentBobSpeed = currentBobDuration / (bobStand.keys[bobStand.length - 1].time - bobStand.keys[0].time);
                 }
             }
 

@@ -52,10 +52,9 @@ public class LoadLevelVolume : MonoBehaviour {
 						{
 							theEnd.gameObject.renderer.enabled = true;
 						}
-
-						collider.enabled = false;
 					}
 
+					collider.enabled = false;
 					StartCoroutine("StartDelay");
 					StartCoroutine("WaitForLoad");
 				}
@@ -79,7 +78,7 @@ public class LoadLevelVolume : MonoBehaviour {
 	{
 		while(delay > 0){
 			delay -= Time.deltaTime;
-			yield return new WaitForSeconds(0.1f);
+			yield return null;
 		}
 
 		if(fadeTime == 0)

@@ -232,11 +232,18 @@ public class PlayerCameraTests
 				Object.Destroy(print);
 			}
 		}
+		int steps = 0;
 		for (int i = 0; i < 30; i++)
 		{
 			Engine.Step(1f / 30f);
 			low = Mathf.Min(low, Rig.cam.transform.localPosition.y);
 			high = Mathf.Max(high, Rig.cam.transform.localPosition.y);
+			// Each step lands mid-bob, at the dip
+			if (Rig.Ranges("PlayerFootstep[NO_BOSS]").Length > steps)
+			{
+				steps++;
+				Assert.True(Rig.cam.transform.localPosition.y < -0.03f);
+			}
 		}
 		Input.SetAxis("Vertical", 0);
 		// The walk curve dips 0.06
@@ -338,6 +345,11 @@ public class PlayerHurtTests
 		Rig.pc.TakeDamage(Vector3.forward);
 		Engine.Step(0.1f);
 		Assert.Equal(PlayerController.eMovementStateOptions.Incapacitated, Rig.pc.movementState);
+		// Stunned, Jump is ignored and costs no stamina
+		float stamina = (float)Rig.Field(Rig.pc, "sprintTimer");
+		Rig.Press("Jump");
+		Assert.Equal(1f, Rig.player.transform.position.y, 2);
+		Assert.Equal(stamina, (float)Rig.Field(Rig.pc, "sprintTimer"));
 		Assert.Contains("texture redFlashTx", GUI.drawn);
 		Assert.Contains("texture vignetteTx", GUI.drawn);
 		Engine.Run(0.3f, 0.1f);
@@ -493,6 +505,7 @@ public class PlayerLevelFlowTests
 		Rig.Level();
 		LoadLevelVolume end = GameObject.Find("LevelEnd").GetComponent<LoadLevelVolume>();
 		end.endSequence = true;
+		end.delay = 1f;
 		Engine.Run(3f);
 		end.scene = "L2";
 		GameObject gear = new GameObject("GearLoad");
@@ -505,7 +518,12 @@ public class PlayerLevelFlowTests
 		Assert.False(gear);
 		Assert.True(theEnd.renderer.enabled);
 		Assert.False(end.collider.enabled);
-		Engine.Run(1.8f);
+		// The fade out starts after the delay
+		Engine.Run(0.9f);
+		Assert.DoesNotContain("texture TahuRT", GUI.drawn);
+		Engine.Run(0.2f);
+		Assert.Contains("texture TahuRT", GUI.drawn);
+		Engine.Run(1.6f);
 		Assert.Null(Engine.levelRequested);
 		Engine.Run(0.5f);
 		Assert.Equal("L2", Engine.levelRequested);
