@@ -467,11 +467,11 @@ public class BossController : OPSSourceTracker {
             {
                 if (useRandomMovePath)
                 {
-                    movePath = pathfinder.CreatePath(transform.position, pathfinder.GetRandomNode().transform.position);
+                    movePath = pathfinder.CreatePath(transform.position, pathfinder.GetRandomNode().transform.position) ?? new List<Pathnode>();
                 }
                 else
                 {
-                    movePath = pathfinder.CreatePath(transform.position, idleMovePath[0].transform.position);
+                    movePath = pathfinder.CreatePath(transform.position, idleMovePath[0].transform.position) ?? new List<Pathnode>();
                     movePath.AddRange(idleMovePath);
                 }
             }
@@ -528,11 +528,11 @@ public class BossController : OPSSourceTracker {
             {
                 if (useRandomMovePath)
                 {
-                    movePath = pathfinder.CreatePath(transform.position, pathfinder.GetRandomNode().transform.position);
+                    movePath = pathfinder.CreatePath(transform.position, pathfinder.GetRandomNode().transform.position) ?? new List<Pathnode>();
                 }
                 else
                 {
-                    movePath = pathfinder.CreatePath(transform.position, idleMovePath[Random.Range(0, idleMovePath.Count)].transform.position);
+                    movePath = pathfinder.CreatePath(transform.position, idleMovePath[Random.Range(0, idleMovePath.Count)].transform.position) ?? new List<Pathnode>();
                 }
             }
 
@@ -734,7 +734,7 @@ public class BossController : OPSSourceTracker {
     public void StartScriptedMove(List<Pathnode> newPath, bool delayAtNodes) {
         scriptedPath = new List<Pathnode>(newPath); // The boss walks off its own copy: the trigger keeps its path for the next time
         scriptedDelayAtNodes = delayAtNodes;
-        movePath = pathfinder.CreatePath(transform.position, newPath[0].transform.position);
+        movePath = pathfinder.CreatePath(transform.position, newPath[0].transform.position) ?? new List<Pathnode>();
 
         roarTrigger.SpawnCopy(transform.position); // ROARRRRR!!!! Again, our poor player...
         StartCoroutine(SwitchState(eStateOptions.ScriptedMove, new TransitionAction[] { bossAnimSound.RoarSounds, bossAnimSound.Roar }));

@@ -8,12 +8,16 @@ public class BossTests
 	GameObject player, boss;
 	BossController brain;
 
-	void Level()
+	void Level(System.Action setup = null)
 	{
 		Random.seed = seed;
 		player = Scenes.BuildLevel("Level1");
 		boss = GameObject.Find("Boss");
 		brain = boss.GetComponent<BossController>();
+		if (setup != null)
+		{
+			setup();
+		}
 		Engine.Run(1f);
 	}
 
@@ -194,5 +198,45 @@ public class BossTests
 		Assert.True(RunUntil(BossController.eStateOptions.Transition, 15f));
 		Assert.True(RunUntil(BossController.eStateOptions.Seeking, 3f));
 		Assert.True(Vector3.Distance(boss.transform.position, pen) > 12f);
+	}
+
+	static Pathnode Node(int i)
+	{
+		return GameObject.Find("Pathnode" + i).GetComponent<Pathnode>();
+	}
+
+	// Takes the node out of the ring of path nodes
+	static void CutOff(Pathnode cut)
+	{
+		foreach (Pathnode node in cut.connections)
+		{
+			node.connections.Remove(cut);
+		}
+		cut.connections.Clear();
+	}
+
+	// Roaming to random nodes, one it has no path to is passed over for another
+	[Fact]
+	public void ARandomNodeItCannotPathToIsPassedOver()
+	{
+		Level(() => { brain.useRandomMovePath = true; CutOff(Node(2)); });
+		Vector3 start = boss.transform.position;
+		Engine.Run(3f);
+		Assert.True(Vector3.Distance(start, boss.transform.position) > 2f);
+	}
+
+	// Its idle path starts at a node cut off from the others: it walks there straight, and seeking from
+	// there passes over the nodes it has no path to
+	[Fact]
+	public void AnIdlePathNodeItCannotPathToIsWalkedToStraight()
+	{
+		Level(() => { CutOff(Node(0)); boss.transform.position = Node(1).transform.position + new Vector3(-6, 0, 0); });
+		Vector3 first = Node(0).transform.position;
+		Engine.Run(6f);
+		Assert.True(Vector3.Distance(boss.transform.position, first) < 4.5f);
+		Sound(first + new Vector3(9, 0.5f, 9), 20f, true);
+		Assert.True(RunUntil(BossController.eStateOptions.Seeking, 6f));
+		Engine.Run(4f);
+		Assert.True(Vector3.Distance(boss.transform.position, first) < 4.5f);
 	}
 }
