@@ -203,7 +203,7 @@ public class BossController : OPSSourceTracker {
 
 
 
-        controller.Move(new Vector3(0.0f, ySpeed, 0.0f));
+        controller.Move(new Vector3(0.0f, ySpeed * Time.deltaTime, 0.0f));
 
         if (currentState != eStateOptions.Transition && moveSpeedChanged && !turningInPlace)
         {

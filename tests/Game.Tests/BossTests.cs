@@ -215,6 +215,18 @@ public class BossTests
 		cut.connections.Clear();
 	}
 
+	// Off a ledge it falls as gravity has it: about 1.3 m in half a second, then lands
+	[Fact]
+	public void ItFallsAtTheRateOfGravity()
+	{
+		Level();
+		boss.transform.position += Vector3.up * 5f;
+		Engine.Run(0.5f);
+		Assert.InRange(boss.transform.position.y, 3.5f, 3.9f);
+		Engine.Run(1f);
+		Assert.Equal(0f, boss.transform.position.y, 3);
+	}
+
 	// Roaming to random nodes, one it has no path to is passed over for another
 	[Fact]
 	public void ARandomNodeItCannotPathToIsPassedOver()
