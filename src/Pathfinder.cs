@@ -209,7 +209,8 @@ public class Pathfinder : MonoBehaviour {
 
 				
 				startPos = stepLanding;
-				startPos.y += (footingHit.point.y - (startPos.y - startStepHeight));
+				if(footingHit.collider)
+					startPos.y += (footingHit.point.y - (startPos.y - startStepHeight));
 			}
 			else
 			{

@@ -96,10 +96,14 @@ public class PathTests
 
 		// Ground with a gap of one step and with a gap of two
 		Engine.Reset("Paths");
-		Box("Near", new Vector3(-5, -0.5f, 0), new Vector3(10, 1, 2), 0);
+		GameObject near = Box("Near", new Vector3(-5, -0.5f, 0), new Vector3(10, 1, 2), 0);
 		GameObject far = Box("Far", new Vector3(5.5f, -0.5f, 0), new Vector3(9, 1, 2), 0);
 		Assert.True(Pathfinder.CheckPath(new Vector3(-8, 0, 0), new Vector3(8, 0, 0), center, 0.5f));
 		far.transform.position = new Vector3(6.5f, -0.5f, 0);
 		Assert.False(Pathfinder.CheckPath(new Vector3(-8, 0, 0), new Vector3(8, 0, 0), center, 0.5f));
+		// A gap of one step in ground raised 4 m: over it the probe keeps its height
+		near.transform.position += Vector3.up * 4;
+		far.transform.position = new Vector3(5.5f, 3.5f, 0);
+		Assert.True(Pathfinder.CheckPath(new Vector3(-8, 4, 0), new Vector3(8, 4, 0), center, 0.5f));
 	}
 }
