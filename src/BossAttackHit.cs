@@ -21,7 +21,7 @@ public class BossAttackHit : MonoBehaviour {
 	
 	private void AttackHit(Collider collider)
 	{
-		if ( boss.currentState == BossController.eStateOptions.Attacking ) {
+		if ( boss && boss.currentState == BossController.eStateOptions.Attacking ) {
 			if ( boss.attackReady )
 			{
 				if (collider.GetComponent<PlayerController>() ||

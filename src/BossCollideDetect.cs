@@ -13,7 +13,7 @@ public class BossCollideDetect : MonoBehaviour
 	
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<PlayerController>()){
+		if (boss && other.GetComponent<PlayerController>()){
 			// if the boss is not attacking then chase the player
 			if (boss.currentState != BossController.eStateOptions.Attacking &&
 				boss.currentState != BossController.eStateOptions.Eating &&

@@ -21,7 +21,7 @@ public class BossMoveTrigger : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider other) {
-        if(other.GetComponent<PlayerController>()) {
+        if(bossCtrl && other.GetComponent<PlayerController>()) {
             if(timesTriggered < maxTimesTriggered) {
                 bossCtrl.StartScriptedMove(movePath, delayAtNodes);
                 timesTriggered++;
