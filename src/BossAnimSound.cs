@@ -73,7 +73,7 @@ public class BossAnimSound : MonoBehaviour {
 	//bite attack
 	public float Attacking()
 	{
-		int rand = Random.Range(1,2);
+		int rand = Random.Range(1,5);
 		string index = rand.ToString();
 		// play sound
 		SoundManager.instance.PlayClip( "sfx_Boss01_BiteHit0" + index, 
@@ -88,7 +88,7 @@ public class BossAnimSound : MonoBehaviour {
 	public float BiteMiss()
 	{
 		// play sound
-		int rand = Random.Range(1,2);
+		int rand = Random.Range(1,5);
 		string index = rand.ToString();
 		SoundManager.instance.PlayClip( "sfx_Boss01_BiteMiss0" + index, 
 				bossController.audioArray[1], 1f, 1f, 1f, 1f, 
