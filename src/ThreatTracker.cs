@@ -75,6 +75,7 @@ public class ThreatTracker : OPSSourceTracker {
 
         if (inNoThreat)
         {
+            totalSound = 0;
             if (clearThreatInNoThreatZone)
             {
                 _threat = 0;

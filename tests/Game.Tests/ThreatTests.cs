@@ -58,6 +58,24 @@ public class ThreatTests
 	}
 
 	[Fact]
+	public void NoThreatZoneDropsTheSoundsHeardBeforeIt()
+	{
+		GameObject player = Scenes.BuildLevel("L1");
+		GameObject zone = new GameObject("Hideout");
+		zone.tag = "nothreat";
+		zone.transform.position = new Vector3(4, 1, 0);
+		zone.AddComponent<BoxCollider>().size = new Vector3(2, 4, 2);
+		ThreatTracker tracker = Calm(player);
+		GameObject.Find("LeftFoot").GetComponent<OPSTrigger>().SpawnCopy(new Vector3(0, 1, 3.75f));
+		Engine.Run(2f, 0.1f);
+		Assert.True(tracker.threat > 2.4f);
+		player.transform.position = new Vector3(4, 1, 0);
+		Engine.Step(0.1f);
+		Assert.True(tracker.inNoThreat);
+		Assert.Equal(0f, tracker.threat);
+	}
+
+	[Fact]
 	public void DamageClearsTheBoostsForGood()
 	{
 		GameObject player = Scenes.BuildLevel("L1");
