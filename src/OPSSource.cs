@@ -351,7 +351,7 @@ public class OPSSource : MonoBehaviour
 	
 	public void StopAnimation()
 	{
-		if(!isActive)
+		if(isActive)
 		{
 			activeTimer = rampOutTime;
 			

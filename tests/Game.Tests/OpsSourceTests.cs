@@ -67,6 +67,20 @@ public class OpsSourceTests
 	}
 
 	[Fact]
+	public void StopRampsAHoldingSourceOutAtOnce()
+	{
+		GameObject player = Scenes.BuildLevel("L1");
+		player.GetComponent<OPSSource>().isPersistent = true;
+		OPSSource s = Landing(player, new Vector3(3, 0, 0));
+		Engine.Run(2f, 0.1f);
+		s.StopAnimation();
+		Engine.Run(0.5f, 0.1f);
+		Assert.InRange(s.soundRangeMax, 3.9f, 4.1f);
+		Engine.Run(0.6f, 0.1f);
+		Assert.False(s.isActive);
+	}
+
+	[Fact]
 	public void EndDestroysTheParentOrNothingWithoutDestroyOnEnd()
 	{
 		GameObject player = Scenes.BuildLevel("L1");
