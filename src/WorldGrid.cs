@@ -68,8 +68,8 @@ public class WorldGrid : MonoBehaviour
         lowerBound.y = (cornerA.z < cornerB.z ? cornerA.z : cornerB.z);
 
         //actual grid size
-        gridSize_h = Mathf.Abs(cornerA.x - cornerB.x) / gridDivisions_v;
-        gridSize_v = Mathf.Abs(cornerA.z - cornerB.z) / gridDivisions_h;
+        gridSize_h = Mathf.Abs(cornerA.x - cornerB.x) / gridDivisions_h;
+        gridSize_v = Mathf.Abs(cornerA.z - cornerB.z) / gridDivisions_v;
 
 
         //create boundaries

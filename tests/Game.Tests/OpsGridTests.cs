@@ -69,6 +69,20 @@ public class OpsGridTests
 	}
 
 	[Fact]
+	public void GridOfUnevenDivisionsCoversTheWholeArea()
+	{
+		GameObject player = Scenes.BuildLevel("L1");
+		WorldGrid grid = (WorldGrid)Object.FindObjectOfType(typeof(WorldGrid));
+		grid.gridDivisions_h = 4;
+		grid.gridDivisions_v = 2;
+		Material lamp = Lamp(new Vector3(60, 1, 60));
+		Engine.Run(0.5f);
+		player.GetComponent<OPSTrigger>().SpawnCopy(new Vector3(60, 1, 63));
+		Engine.Run(0.5f);
+		Assert.Equal(1f, lamp.GetFloat("_OPSCount"));
+	}
+
+	[Fact]
 	public void TrackerLosesSourcesOutOfReachAndShowsAtMostEight()
 	{
 		GameObject player = Scenes.BuildLevel("L1");
