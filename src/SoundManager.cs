@@ -609,7 +609,7 @@ public class SoundManager : MonoBehaviour
 				dict.Add ("Boss02_Growl_02", Boss02_Growl_02);
 				dict.Add ("Boss02_Roar_01", Boss02_Roar_01);
 				dict.Add ("Boss02_Roar_02", Boss02_Roar_02);
-				dict.Add ("Boss03_Roar_03", Boss02_Roar_03);
+				dict.Add ("Boss02_Roar_03", Boss02_Roar_03);
 
 				AudioClip sfx_Screamer_Idle01 = (AudioClip)Resources.Load ("sfx_Screamer_Idle01");
 				AudioClip sfx_Screamer_Idle02 = (AudioClip)Resources.Load ("sfx_Screamer_Idle02");

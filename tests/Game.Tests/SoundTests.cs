@@ -24,6 +24,9 @@ public class SoundTests
 		Assert.True(source.isPlaying && !source.loop);
 		sounds.StopClip("sfx_Asset_Pop", source);
 		Assert.False(source.isPlaying);
+		// The second boss's third roar by its own name
+		sounds.PlayClip("Boss02_Roar_03", source);
+		Assert.Equal("Boss02_Roar_03", source.clip.name);
 
 		AudioSource shot = sounds.PlayAudioClip("sfx_Asset_Gong_01", new Vector3(1, 2, 3), 0.7f);
 		Assert.True(shot.isPlaying);
