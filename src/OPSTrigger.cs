@@ -46,7 +46,7 @@ public class OPSTrigger : MonoBehaviour
 				enabled = false;
 			}
 		}
-		else if(triggerType == eTriggerTypeOptions.Activated)
+		else if(mySource && triggerType == eTriggerTypeOptions.Activated)
 		{
 			mySource.enabled = false;
 		}
@@ -56,7 +56,7 @@ public class OPSTrigger : MonoBehaviour
 			enabled = false;
 		}
 		
-		if(triggerType == eTriggerTypeOptions.Collide || triggerType == eTriggerTypeOptions.TriggerCollide)
+		if(mySource && (triggerType == eTriggerTypeOptions.Collide || triggerType == eTriggerTypeOptions.TriggerCollide))
 		{
 			if(!mySource.destroyOnEnd)
 			{
