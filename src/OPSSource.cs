@@ -296,7 +296,7 @@ public class OPSSource : MonoBehaviour
 	
 	private void PulseEffect()
 	{
-		if(_pulseTime < 100)
+		if(_pulseTime < _maxPulseTime)
 		{
 			_pulseTime += Time.deltaTime;
 			_pulseDist = _pulseTime*(peakSoundRangeMax/_maxPulseTime);

@@ -22,7 +22,7 @@ public class OpsSourceTests
 		Assert.InRange(s.pulseDist, 4.9f, 5.1f);
 		Engine.Run(2f, 0.1f);
 		Assert.Equal(8f, s.soundRangeMax);
-		Assert.InRange(s.pulseDist, 24.9f, 25.1f);
+		Assert.InRange(s.pulseDist, 7.9f, 8.1f);
 		Engine.Run(2f, 0.1f);
 		Assert.InRange(s.soundRangeMax, 3.9f, 4.1f);
 		Engine.Run(1f, 0.1f);
