@@ -22,7 +22,7 @@ public class OpsSourceTests
 		Assert.InRange(s.pulseDist, 4.9f, 5.1f);
 		Engine.Run(2f, 0.1f);
 		Assert.Equal(8f, s.soundRangeMax);
-		Assert.InRange(s.pulseDist, 24.9f, 25.1f);
+		Assert.InRange(s.pulseDist, 7.9f, 8.1f);
 		Engine.Run(2f, 0.1f);
 		Assert.InRange(s.soundRangeMax, 3.9f, 4.1f);
 		Engine.Run(1f, 0.1f);
@@ -64,6 +64,20 @@ public class OpsSourceTests
 		Engine.Run(20f, 0.1f);
 		Assert.True(persistent.isActive);
 		Assert.Equal(8f, persistent.soundRangeMax);
+	}
+
+	[Fact]
+	public void StopRampsAHoldingSourceOutAtOnce()
+	{
+		GameObject player = Scenes.BuildLevel("L1");
+		player.GetComponent<OPSSource>().isPersistent = true;
+		OPSSource s = Landing(player, new Vector3(3, 0, 0));
+		Engine.Run(2f, 0.1f);
+		s.StopAnimation();
+		Engine.Run(0.5f, 0.1f);
+		Assert.InRange(s.soundRangeMax, 3.9f, 4.1f);
+		Engine.Run(0.6f, 0.1f);
+		Assert.False(s.isActive);
 	}
 
 	[Fact]
