@@ -22,7 +22,7 @@ public class BossTests
 	}
 
 	// A sound that plays once where it is put
-	static OPSSource Sound(Vector3 position, float range, bool alertsBoss)
+	public static OPSSource Sound(Vector3 position, float range, bool alertsBoss)
 	{
 		GameObject go = new GameObject("Sound");
 		go.transform.position = position;

@@ -213,20 +213,6 @@ public class MokoFollowTests
 		Assert.StartsWith("sfx_Moko_Vox_Heavy_", held.audioArray[0].clip.name);
 	}
 
-	// A sound for the threat or the boss, played once where it is put, at full range from the start
-	static void Sound(Vector3 position, float range, bool alertsBoss)
-	{
-		GameObject go = new GameObject("Sound");
-		go.transform.position = position;
-		OPSSource source = go.AddComponent<OPSSource>();
-		source.peakSoundRangeMin = range * 0.5f;
-		source.peakSoundRangeMax = range;
-		source.alertsBoss = alertsBoss;
-		source.destroyOnEnd = true;
-		source.functionInType = OPSSource.eFunctionInEnum.FadeIn;
-		go.AddComponent<OPSTrigger>().triggerType = OPSTrigger.eTriggerTypeOptions.Spawned;
-	}
-
 	[Fact]
 	public void EyesFrightenAtThreatNearTheChaseThresholdAndWatchAnAlertedBoss()
 	{
@@ -234,15 +220,15 @@ public class MokoFollowTests
 		MokoLevel.WalkToMoko();
 		MokoController other = MokoLevel.Follower(player);
 
-		// Loud surroundings that do not alert the boss
-		Sound(player.transform.position, 80f, false);
+		// Loud surroundings that do not alert the boss, at full range from the start
+		BossTests.Sound(player.transform.position, 80f, false).functionInType = OPSSource.eFunctionInEnum.FadeIn;
 		Engine.Run(1f);
 		Assert.True(ThreatTracker.instance.threat >= ThreatTracker.instance.currentThreatThreshold - other.currentThreatThreshholdMod);
 		Assert.Equal(ThreatTracker.alertLevelOptions.Idle, ThreatTracker.instance.alertLevel);
 		Assert.Equal(9, other.eyesIndex);
 
 		// A noise by the boss sends it there: watchful eyes while it is alerted
-		Sound(new Vector3(-45, 0.5f, -35), 20f, true);
+		BossTests.Sound(new Vector3(-45, 0.5f, -35), 20f, true).functionInType = OPSSource.eFunctionInEnum.FadeIn;
 		for (int i = 0; i < 90 && ThreatTracker.instance.alertLevel != ThreatTracker.alertLevelOptions.Alerted; i++)
 		{
 			Engine.Step(MokoLevel.Frame);
