@@ -59,16 +59,16 @@ public class TextureAnimationTests
 			new[] { new Vector2(0, 0.5f), new Vector2(0.75f, 0.75f), new Vector2(0.5f, 0.75f), new Vector2(0.25f, 0.75f), c, c });
 	}
 
-	[Fact]
-	public void AnimateSpriteClosesTheEyesInStepsAndStaysClosed()
+	// The eye sheet's offsets, each new one once, while the call is made every frame
+	static List<Vector2> EyeSteps(System.Action<AnimateSprite> call, int frames)
 	{
 		Engine.Reset("Level");
 		AnimateSprite sprite = Sheet("Eyes").AddComponent<AnimateSprite>();
 		Engine.Step(1f / 30f);
 		List<Vector2> seen = new List<Vector2>();
-		for (int i = 0; i < 60; i++)
+		for (int i = 0; i < frames; i++)
 		{
-			sprite.CloseEyes();
+			call(sprite);
 			Engine.Step(1f / 30f);
 			Vector2 offset = sprite.renderer.material.GetTextureOffset("_MainTex");
 			if (seen.Count == 0 || seen[seen.Count - 1] != offset)
@@ -76,29 +76,16 @@ public class TextureAnimationTests
 				seen.Add(offset);
 			}
 		}
-		Assert.Equal(new[] { Vector2.zero, new Vector2(0.75f, 0.75f), new Vector2(0.5f, 0.75f), new Vector2(0.25f, 0.75f),
-			new Vector2(0, 0.75f) }, seen);
+		return seen;
 	}
 
 	[Fact]
-	public void AnimateSpriteOpensTheEyesInStepsAndStaysOpen()
+	public void AnimateSpriteClosesAndOpensTheEyesInStepsAndStays()
 	{
-		Engine.Reset("Level");
-		AnimateSprite sprite = Sheet("Eyes").AddComponent<AnimateSprite>();
-		Engine.Step(1f / 30f);
-		List<Vector2> seen = new List<Vector2>();
-		for (int i = 0; i < 80; i++)
-		{
-			sprite.OpenEyes();
-			Engine.Step(1f / 30f);
-			Vector2 offset = sprite.renderer.material.GetTextureOffset("_MainTex");
-			if (seen.Count == 0 || seen[seen.Count - 1] != offset)
-			{
-				seen.Add(offset);
-			}
-		}
+		Assert.Equal(new[] { Vector2.zero, new Vector2(0.75f, 0.75f), new Vector2(0.5f, 0.75f), new Vector2(0.25f, 0.75f),
+			new Vector2(0, 0.75f) }, EyeSteps(sprite => sprite.CloseEyes(), 60));
 		Assert.Equal(new[] { Vector2.zero, new Vector2(0.25f, 0.75f), new Vector2(0.5f, 0.75f), new Vector2(0.75f, 0.75f),
-			new Vector2(0, 0.5f), new Vector2(0.25f, 0.5f), new Vector2(0.5f, 0.5f) }, seen);
+			new Vector2(0, 0.5f), new Vector2(0.25f, 0.5f), new Vector2(0.5f, 0.5f) }, EyeSteps(sprite => sprite.OpenEyes(), 80));
 	}
 
 	[Fact]
