@@ -108,7 +108,7 @@ public class OnScreenTextOverlay : MonoBehaviour
 		}
 		if (collectedInt > collectableTextures.Length - 1) {
 			collectedInt = 0;
-		} else {
+		} else if (displayOn) {
 			mainStyle.fixedWidth = collectableTextures [collectedInt].width / 1.5f;
 			mainStyle.fixedHeight = collectableTextures [collectedInt].height / 1.5f;
 			mainStyle.normal.background = collectableTextures [collectedInt];
