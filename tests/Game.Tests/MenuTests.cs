@@ -427,7 +427,7 @@ public class MenuCreditsTests
 public class MenuPadTests
 {
 	// Pushes the stick for that long, then lets it go
-	static void Stick(float y, float seconds = MenuScene.Frame)
+	public static void Stick(float y, float seconds = MenuScene.Frame)
 	{
 		Input.SetAxis("ControllerMenuY", y);
 		Engine.Run(seconds);

@@ -242,10 +242,7 @@ public class OverlayPauseTests
 		Overlay.Tap(KeyCode.Escape);
 		for (int i = 0; i < 3; i++)
 		{
-			Input.SetAxis("ControllerMenuY", 1f);
-			Engine.Step(Overlay.Frame);
-			Input.SetAxis("ControllerMenuY", 0f);
-			Engine.Step(Overlay.Frame);
+			MenuPadTests.Stick(1f);
 		}
 		Assert.True(Overlay.Drawn("button ctrl_controlsStyle \"\""));
 		MenuScene.Press("ControllerMenuSelect");
