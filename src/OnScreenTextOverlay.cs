@@ -171,7 +171,7 @@ public class OnScreenTextOverlay : MonoBehaviour
 			
 			GUI.color = guiColor;
 
-			GUILayout.BeginArea(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height));
+			GUILayout.BeginArea(new Rect(0f, 0f, Screen.width, Screen.height));
 			GUILayout.FlexibleSpace();
 			GUILayout.FlexibleSpace();
 			GUILayout.FlexibleSpace();

@@ -126,7 +126,7 @@ public class PlayerController : MonoBehaviour
 	void Start ()
     {
         playOnce = true;
-        if ((bool)renderer)
+        if (renderer)
         {
             renderer.enabled = false;
         }

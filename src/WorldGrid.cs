@@ -112,7 +112,7 @@ public class WorldGrid : MonoBehaviour
 
         foreach (OPSUpdater o in updaters)
         {
-            trackers.Add((OPSSourceTracker)o);
+            trackers.Add(o);
         }
 
     }
