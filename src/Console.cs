@@ -72,9 +72,8 @@ public class Console : MonoBehaviour {
 		if(Input.GetKey(KeyCode.LeftControl) && Input.GetKey(KeyCode.LeftShift) && Input.GetKey(KeyCode.LeftAlt)) {
 				//level select
 			for(int i = 1; i < (int)normalBuildLevels.NUM_LEVELS; i++) {
-				// In Unity, KeyCode 48 is Alpha0, so i + 48 maps i to the top-row digit key:
-				// pressing 3 picks level 3.
-				if(Input.GetKeyDown((KeyCode)(i+48))) {
+				// Alpha0 + i is the top-row digit key for i: pressing 3 picks level 3.
+				if(Input.GetKeyDown(KeyCode.Alpha0 + i)) {
 					try {
 						if(!MainMenu.PRESENATION) {
 							// The scene is loaded by the enum name, e.g. 3 loads "L1_P1b_BAKE", so

@@ -77,10 +77,10 @@ public class ControlsMenu : BaseGUI {
 					{
 						controllerSelected++;
                     }
-					if ((int)controllerSelected > 3)
+					if (controllerSelected > ButtonOptions.Back)
 					{
 						controllerSelected = ButtonOptions.InvertX;
-					}else if((int)controllerSelected <1){
+					}else if(controllerSelected < ButtonOptions.InvertX){
 						controllerSelected = ButtonOptions.Back;
                     }
 					

@@ -236,7 +236,7 @@ public class MokoManager : MonoBehaviour
 						// it in the arrow slot correctly.
 						
 						float angleDot = Vector3.Dot(ray.direction, transform.forward);
-						float angleRad = 0.017453292f * throwAngle;
+						float angleRad = Mathf.Deg2Rad * throwAngle;
 						
 						Vector3 useIfNoHit = new Vector3( throwXShift, Mathf.Sin(angleRad), Mathf.Cos(angleRad));
 						

@@ -267,11 +267,11 @@ public class PulseGUI : MonoBehaviour
                         controllerSelected++;
                     }
 
-                    if ((int)controllerSelected > 5)
+                    if (controllerSelected > ButtonOptions.Quit)
                     {
                         controllerSelected = ButtonOptions.Volume;
                     }
-                    else if ((int)controllerSelected < 1)
+                    else if (controllerSelected < ButtonOptions.Volume)
                     {
                         controllerSelected = ButtonOptions.Quit;
                     }
@@ -309,11 +309,11 @@ public class PulseGUI : MonoBehaviour
                         ctrl_controllerSelected++;
                     }
 
-                    if ((int)ctrl_controllerSelected > 3)
+                    if (ctrl_controllerSelected > ControlsButtonOptions.Back)
                     {
                         ctrl_controllerSelected = ControlsButtonOptions.InvertX;
                     }
-                    else if ((int)ctrl_controllerSelected < 1)
+                    else if (ctrl_controllerSelected < ControlsButtonOptions.InvertX)
                     {
                         ctrl_controllerSelected = ControlsButtonOptions.Back;
                     }
