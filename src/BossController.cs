@@ -87,7 +87,7 @@ public class BossController : OPSSourceTracker {
     public float footstepFadeTime = 60;
     private bool bossChasing = false;
 
-    Vector3 distanceBetween;
+    Vector3 footstepGroundPoint;
 
     public bool attackReady { get { return _attackReady; } }
 
@@ -870,11 +870,10 @@ public class BossController : OPSSourceTracker {
         RaycastHit groundHit;
         int layerMask = (1 << 0) | (1 << 11) | (1 << 12); //Only check the default layer, the current ice layer & ground layer.
         if( Physics.Raycast(feet[foot].transform.position, Vector3.down, out groundHit, 5.0f, layerMask) ) {
-			distanceBetween = groundHit.point;            
-			var tmp = Instantiate(footStep, distanceBetween + new Vector3(0.0f, 0.1f, 0.0f), transform.rotation);
-			var tmpGameObject = tmp as GameObject;
-            tmpGameObject.transform.rotation = Quaternion.LookRotation(-transform.forward, Vector3.up);
-			Destroy(tmpGameObject, footstepFadeTime);
+			footstepGroundPoint = groundHit.point;            
+			GameObject footmark = Instantiate(footStep, footstepGroundPoint + new Vector3(0.0f, 0.1f, 0.0f), transform.rotation) as GameObject;
+            footmark.transform.rotation = Quaternion.LookRotation(-transform.forward, Vector3.up);
+			Destroy(footmark, footstepFadeTime);
         }
     }
 
