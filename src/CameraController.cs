@@ -325,8 +325,8 @@ public class CameraController : MonoBehaviour
 												   Random.Range(-shakeMagnitude, shakeMagnitude),
 												   Random.Range(-shakeMagnitude, shakeMagnitude));
 			
-			float beh = Mathf.Clamp(shakeMagnitude / currentShakeMax, 0.0f, maxRumble);
-			if (beh > 0.1f) XInput.padVibration(beh, beh);
+			float rumble = Mathf.Clamp(shakeMagnitude / currentShakeMax, 0.0f, maxRumble);
+			if (rumble > 0.1f) XInput.padVibration(rumble, rumble);
 		}
 		else 
 		{
@@ -408,14 +408,14 @@ public class CameraController : MonoBehaviour
 
 			if (plantSource)
 			{
-				OPSSource beh = feet[currentFoot].GetComponent<OPSTrigger>().SpawnCopy(position);
-				beh.name = "PlayerFootstep[NO_BOSS]";
+				OPSSource footstepSource = feet[currentFoot].GetComponent<OPSTrigger>().SpawnCopy(position);
+				footstepSource.name = "PlayerFootstep[NO_BOSS]";
 
 				if (materialType)
 				{
 					if (materialType.CurrentMaterial() == MaterialType.eMaterialType.Leaves)
 					{
-						beh.peakSoundRangeMax *= leavesStepMultiplier;
+						footstepSource.peakSoundRangeMax *= leavesStepMultiplier;
 					}
 				}
 			}

@@ -32,10 +32,10 @@ public class CollideWith : MonoBehaviour {
 
     public void OnTriggerEnter(Collider other)
     {
-        Transform parent = other.transform;
-        if (parent)
+        Transform otherTransform = other.transform;
+        if (otherTransform)
         {
-            PlayerController playerControllerScript = parent.GetComponent<PlayerController>();
+            PlayerController playerControllerScript = otherTransform.GetComponent<PlayerController>();
             if (playerControllerScript)
             {
                 if (openEyes && screamer)
@@ -55,10 +55,10 @@ public class CollideWith : MonoBehaviour {
 
     public void OnTriggerExit(Collider other)
     {
-        Transform parent = other.transform;
-        if (parent)
+        Transform otherTransform = other.transform;
+        if (otherTransform)
         {
-            PlayerController playerControllerScript = parent.GetComponent<PlayerController>();
+            PlayerController playerControllerScript = otherTransform.GetComponent<PlayerController>();
             if (playerControllerScript)
             {
                 if (openEyes && screamer)

@@ -118,9 +118,9 @@ public class OPSController : MonoBehaviour
 	{		
 		foreach(Point p in tracker.sectors)
 		{
-			List<OPSSource> activeSources = WorldGrid.instance.GetAllSourcesInSector(p);
+			List<OPSSource> sectorSources = WorldGrid.instance.GetAllSourcesInSector(p);
 			
-			foreach(OPSSource source in activeSources)
+			foreach(OPSSource source in sectorSources)
 			{
 				if(source && CheckDist(tracker, source))
 				{

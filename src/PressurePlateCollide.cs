@@ -31,7 +31,7 @@ public class PressurePlateCollide : MonoBehaviour {
 			//All characters
 			BossController bossScript = other.transform.GetComponent<BossController>();
 			FatMokoAnimSound fatMokoSound = other.transform.GetComponent<FatMokoAnimSound>();
-			PlayerController mokoScript = other.transform.GetComponent<PlayerController>();
+			PlayerController playerScript = other.transform.GetComponent<PlayerController>();
 			
 			//If Fat Moko is on the plate, roll him to its center
 			if(fatMokoSound && !bossOnly){
@@ -47,7 +47,7 @@ public class PressurePlateCollide : MonoBehaviour {
 			}
 			
 			// Activate Moko Normally
-			if(mokoScript && !bossOnly){
+			if(playerScript && !bossOnly){
 				objectToActivate.StartActivate();
 			}				
 			
@@ -72,7 +72,7 @@ public class PressurePlateCollide : MonoBehaviour {
 		BossController bossScript = other.transform.GetComponent<BossController>();
 		FatMokoController fatMokoScript = other.transform.GetComponent<FatMokoController>();
 		FatMokoAnimSound fatMokoSound = other.transform.GetComponent<FatMokoAnimSound>();
-		PlayerController mokoScript = other.transform.GetComponent<PlayerController>();
+		PlayerController playerScript = other.transform.GetComponent<PlayerController>();
 		
 		//Turn off fat moko alone...
 		if(fatMokoScript && !bossOnly && !fatMokoSound.animateTexture.isAnimating && fatMokoOnly){
@@ -83,7 +83,7 @@ public class PressurePlateCollide : MonoBehaviour {
 		}
 		
 		//Sometimes Normal Moko will walk over and cause issues...
-		if(mokoScript && !bossOnly && !fatMokoOnly){
+		if(playerScript && !bossOnly && !fatMokoOnly){
 			objectToActivate.Deactivate();
 		}
 		

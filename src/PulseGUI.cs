@@ -121,7 +121,7 @@ public class PulseGUI : MonoBehaviour
     public float tingPitch;
 
     private bool exitPauseOnce = false;
-    private MokoManager MokoActivateDistance;
+    private MokoManager mokoManager;
 
     private enum ButtonOptions
     {
@@ -164,7 +164,7 @@ public class PulseGUI : MonoBehaviour
 
         playerController = transform.parent.parent.GetComponent<PlayerController>();
         cameraController = mainCam.GetComponent<CameraController>();
-        MokoActivateDistance = transform.parent.parent.GetComponent<MokoManager>();
+        mokoManager = transform.parent.parent.GetComponent<MokoManager>();
 		
 		texSizeX = 300;
         texSizeY = 300;
@@ -194,7 +194,7 @@ public class PulseGUI : MonoBehaviour
         Vector3 forward = transform.TransformDirection(Vector3.forward);
         RaycastHit hit;
 
-        if (Physics.Raycast(transform.position, forward, out hit, MokoActivateDistance.activateRange, interactable))
+        if (Physics.Raycast(transform.position, forward, out hit, mokoManager.activateRange, interactable))
         {
             activatableCrosshair = true;
         }

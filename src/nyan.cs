@@ -6,7 +6,7 @@ public class nyan : MonoBehaviour {
 	MokoController moko;
 	public AudioClip music;
 	GameObject player;
-	static bool lol = false;
+	static bool musicStarted = false;
 
 	void Start ()
 	{
@@ -20,13 +20,13 @@ public class nyan : MonoBehaviour {
 		if(moko.currentState == MokoController.eStateOptions.Thrown)
 		{
 			trail.enabled = true;
-			if (!lol)
+			if (!musicStarted)
 			{
 				AudioSource audioSource = player.GetComponent<AudioSource>();
 				audioSource.Stop();
 				audioSource.clip = music;
 				audioSource.Play(); 
-				lol=true;
+				musicStarted=true;
 			}
 		}
 		else
