@@ -101,7 +101,7 @@ public class FatMokoAnimSound : MonoBehaviour
 		}
 	}
 	
-	//Breathing plays on its own layer, under the other clips
+	//Breathing plays on its own layer, so cross-fading to it leaves the other clips playing
 	public void Breathing(bool angry)
 	{
 		string anim = angry ? "breathingAngry" : "breathing";
