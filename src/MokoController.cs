@@ -460,6 +460,7 @@ public class MokoController : MonoBehaviour
 			{
 				MokoManager manager = moveTarget.GetComponent<MokoManager>();
 				if(manager) manager.NotifyStopFollow(this);
+				if(manager && manager.mokoToThrow == gameObject) manager.NotifyDeath();
 			}
 		}
 	}

@@ -420,20 +420,29 @@ public class MokoActivateTests
 // C4: the boss's bite leaves bones and fluff, and the moko is back asleep at its nest.
 public class MokoKillTests
 {
-	[Fact]
-	public void TheBossBitesAThrownMokoWhichIsBackAsleepAtItsNest()
+	GameObject player;
+	MokoManager manager;
+	MokoController moko;
+
+	// The moko is thrown where the boss's round passes near
+	void ThrowNearTheBoss()
 	{
-		GameObject player = MokoLevel.Build();
-		MokoManager manager = player.GetComponent<MokoManager>();
-		MokoController moko = MokoLevel.WalkToMoko();
+		player = MokoLevel.Build();
+		manager = player.GetComponent<MokoManager>();
+		moko = MokoLevel.WalkToMoko();
 		Input.SetAxis("Vertical", -1);
 		Engine.Run(1f);
 		Input.SetAxis("Vertical", 0);
-		// The boss's round passes near where the moko lands
 		float z = player.transform.position.z;
 		GameObject.Find("BossPath").transform.position = new Vector3(6, 0, z + 54);
 		GameObject.Find("Boss").transform.position = new Vector3(-4, 0, z + 44);
 		MokoLevel.Press("Interact");
+	}
+
+	[Fact]
+	public void TheBossBitesAThrownMokoWhichIsBackAsleepAtItsNest()
+	{
+		ThrowNearTheBoss();
 		Vector3 bitten = Vector3.zero;
 		for (int i = 0; i < 900 && moko.state != State.Idle; i++)
 		{
@@ -458,6 +467,29 @@ public class MokoKillTests
 		Assert.Equal(State.Idle, moko.state);
 		MokoLevel.WalkToMoko();
 		Assert.Same(moko.gameObject, manager.mokoToThrow);
+	}
+
+	[Fact]
+	public void AMokoBittenAsItIsTakenIntoTheHandIsBackAtItsNestAndOutOfTheHand()
+	{
+		ThrowNearTheBoss();
+		BossController boss = GameObject.Find("Boss").GetComponent<BossController>();
+		// The moko runs back from the boss to the hand; the boss catches up as it is taken
+		for (int i = 0; i < 900 && moko.state != State.Held; i++)
+		{
+			Engine.Step(MokoLevel.Frame);
+		}
+		Assert.Equal(BossController.eStateOptions.Chasing, boss.currentState);
+		boss.transform.position = new Vector3(player.transform.position.x + 1, 0, player.transform.position.z + 10);
+		for (int i = 0; i < 20 && moko.state == State.Held; i++)
+		{
+			Engine.Step(MokoLevel.Frame);
+		}
+		// Bitten before the pickup ends; some frames later it is still at its nest
+		Assert.Equal(State.Idle, moko.state);
+		Engine.Run(0.5f);
+		Assert.True(GameObject.Find("MokoNest").transform.position == moko.transform.position);
+		Assert.Null(manager.mokoToThrow);
 	}
 }
 
